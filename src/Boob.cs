@@ -5,23 +5,17 @@ using static TalkManager;
 using static To;
 using static Effect;
 using static Range;
-using static Mp3Play;
 using static Self;
-using static Global.SelfInfor;
 using static happy;
 using static UnityEngine.GameObject;
 using static UnityEngine.Time;
 using static ZidanClass;
 using static UnityEngine.Debug;
 using static Global.Game;
-using static Menu;
-using static SoundDispose;
 using static To;
 using static BooB;
 using static ZidanClass;
-using static BdmClass;
 using static Enemy数量;
-using static Global.SelfInfor;
 using static UnityEngine.Vector3;
 using static Self;
 
@@ -206,12 +200,19 @@ public class BooB : MonoBehaviour
     float time;
     public void bllm高速()
     {
+        BoobShoot(BllmBoob子弹高速);
+    }
+
+    /// <summary>
+    /// Fires one bomb bullet of the given prefab every 0.05 s of fixed time, straight up at 90
+    /// degrees.
+    /// </summary>
+    void BoobShoot(GameObject 子弹)
+    {
         if (time <= 0)
         {
-            // Fires one high-speed bomb bullet every 0.05 s of fixed time, straight up at 90
-            // degrees.
             time = 0.05f;
-            GameObject obj = Get(BllmBoob子弹高速);
+            GameObject obj = Get(子弹);
             obj.GetComponent<ZidanClass>().ThisRadius = 90;
             obj.GetComponent<ZidanClass>().gameObject.transform.position = this.transform.position;
             obj.GetComponent<ZidanClass>().Init(1, this.transform.position);
@@ -224,15 +225,15 @@ public class BooB : MonoBehaviour
 
     public void bllm低速()
     {
-
+        BoobShoot(BllmBoob子弹低速);
     }
     public void tz高速()
     {
-
+        BoobShoot(TZBoob子弹高速);
     }
     public void tz低速()
     {
-
+        BoobShoot(TZBoob子弹低速);
     }
     #endregion
     #region init

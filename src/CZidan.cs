@@ -2,7 +2,6 @@ using UnityEngine;
 using static To;
 using static Global.Game;
 using static Things;
-using static DmRotToPro;
 using static TimeOut;
 using static Global;
 using static Self;

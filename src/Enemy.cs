@@ -17,7 +17,6 @@ using TMPro;
 using UnityEngine.Video;
 using static Self;
 using static Enemy数量;
-using static Mp3Play;
 using static gameing_button_menager;
 using static Boos;
 using static Rad;
@@ -30,7 +29,6 @@ using static BooB;
 using UnityEngine.UI;
 using TMPro;
 using static UnityEngine.GameObject;
-using static Movie_Integration;
 using static Effect;
 using static Global.Game;
 using static CZidan;
@@ -74,7 +72,7 @@ public class Enemy : MonoBehaviour
         gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, Global.EnemyZ);
         // Scale is based on the prefab scale captured in oldscal, so repeated Start calls never
         // compound BexX_Y.
-        gameObject.transform.localScale = new Vector3(oldscal.x * BexX_Y, oldscal.y * BexX_Y, oldscal.z);
+        gameObject.transform.localScale = new Vector3(oldscal.x * Global.BexX_Y, oldscal.y * Global.BexX_Y, oldscal.z);
     }
 
     private void Update()

@@ -3,7 +3,6 @@ using static Rad;
 using static To;
 using static Things;
 using static Self;
-using static Gread;
 using static Global;
 using static To;
 using System;

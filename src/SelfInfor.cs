@@ -51,7 +51,7 @@ public class SelfInfor : MonoBehaviour
                 0.71813285f * SelfTest.GetComponent<CircleCollider2D>().radius,
                 0.71813285f * SelfTest.GetComponent<CircleCollider2D>().radius,
                 1f);
-        onelifes = Stage.OneLife();
+        onelifes = Global.Stage.OneLife();
 
         // In one-life stages continues are zeroed, and Update keeps Hp at 0 every frame.
         if (onelifes)

@@ -43,7 +43,7 @@ public class TalkManager : MonoBehaviour
     }
 
     public void FixedUpdate() {
-        if (gameing_button_menager.nowtaget != gameing_button_menager.Taget.game) {
+        if (gameing_button_menager.nowtaget != gameing_button_menager.Taget.游戏中) {
             return;
         }
         if (!See) {
@@ -116,7 +116,7 @@ public class TalkManager : MonoBehaviour
     }
     public void Continius() {
         // Ignored outside gameplay, so the game is not resumed from a menu.
-        if (gameing_button_menager.nowtaget != gameing_button_menager.Taget.game) {
+        if (gameing_button_menager.nowtaget != gameing_button_menager.Taget.游戏中) {
             return;
         }
         seetime = 0;

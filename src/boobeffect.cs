@@ -6,8 +6,6 @@ using static To;
 using static Effect;
 using static Range;
 using static TalkManager;
-using static Something;
-using static Global.SelfInfor;
 using static BooB;
 using static Self;
 

@@ -438,7 +438,7 @@ public static class To
     /// <summary>
     /// Used as a degrees-to-radians factor; every rad argument in the methods below is in degrees.
     /// </summary>
-    static float pie除180 = 0.017477367f;
+    static float pie除180 = 0.017453292f;
 
     /// <summary>
     /// No wrapping is done here, so the quadrant signs are right only for rad within -180..180; 270

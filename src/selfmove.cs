@@ -1,6 +1,5 @@
 using UnityEngine;
 using static Global;
-using Extension;
 
 /// <summary>
 /// Moves the player each physics step from joystick, arrow keys or touch drag, clamped inside the
