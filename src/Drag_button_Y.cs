@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Vertical drag handle. Its value and clamp still use local x, so dragging in y leaves Return
-/// unchanged.
+/// Vertical drag handle. Return gives twice the local y, -1..1 within the clamp, and zero at rest.
 /// </summary>
 public class Drag_button_Y : MonoBehaviour
 {
@@ -38,8 +37,7 @@ public class Drag_button_Y : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Reads x even though the drag below moves y.
-        size = button.transform.localPosition.x * 2;
+        size = button.transform.localPosition.y * 2;
         if (IsTouch.Begin(rad, button.transform.position))
         {
             on.Turn();
@@ -63,7 +61,7 @@ public class Drag_button_Y : MonoBehaviour
             button.image.color = old;
             button.transform.localPosition = Oldpos;
         }
-        // Clamps x, the axis that is not dragged, so y has no limit.
-        button.transform.localPosition = Safety.In("x", -0.5f, 0.5f, button.transform.localPosition);
+        // Keeps local y within ±0.5.
+        button.transform.localPosition = Safety.In("y", -0.5f, 0.5f, button.transform.localPosition);
     }
 }

@@ -22,7 +22,7 @@ namespace UnityEngine
 
         /// <summary>While a scene is being built no Awake, OnEnable or Start runs.</summary>
         public static bool Loading { get; private set; }
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; set; }
         public static string SceneName { get; private set; } = "";
         /// <summary>Each distinct exception a script threw, as Unity would log it.</summary>
         public static readonly List<string> Errors = new List<string>();
