@@ -75,7 +75,8 @@ namespace Host
 
         /// <summary>Visible: active, in front of the camera's far plane, not fully transparent, not squashed flat.</summary>
         static bool Visible(GameObject o, Color c) =>
-            o.activeInHierarchy && o.transform.position.z < 1000 && c.a > 0.01f && o.transform.lossyScale.x != 0 && o.transform.lossyScale.y != 0;
+            o.activeInHierarchy && o.transform.position.z < 1000 && c.a > 0.01f && o.transform.lossyScale.x != 0 && o.transform.lossyScale.y != 0
+            && !(o.transform is RectTransform r && (r.sizeDelta.x == 0 || r.sizeDelta.y == 0));
 
         /// <summary>The scene's name, every visible text, and the visible pictures counted by object name.</summary>
         public static string Show()
@@ -84,9 +85,9 @@ namespace Host
             var pictures = new SortedDictionary<string, int>(StringComparer.Ordinal);
             foreach (var o in EnginePlayer.AllObjects())
             {
-                if (o.GetComponent<Text>() is Text t && t.enabled && t.text != "" && Visible(o, t.color))
+                if (o.GetComponent<Text>() is Text t && t.enabled && !string.IsNullOrEmpty(t.text) && Visible(o, t.color))
                     lines.Add($"text {o.name}: {t.text.Replace("\n", " / ")}");
-                if (o.GetComponent<TextMesh>() is TextMesh m && m.text != "" && o.activeInHierarchy)
+                if (o.GetComponent<TextMesh>() is TextMesh m && !string.IsNullOrEmpty(m.text) && o.activeInHierarchy)
                     lines.Add($"text {o.name}: {m.text.Replace("\n", " / ")}");
                 if (o.GetComponent<SpriteRenderer>() is SpriteRenderer s && s.sprite != null && Visible(o, s.color)
                     || o.GetComponent<Image>() is Image i && i.enabled && Visible(o, i.color))

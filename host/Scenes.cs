@@ -12,9 +12,9 @@ namespace Host
         public static void Register()
         {
             EnginePlayer.RegisterScene("Main", MainScene);
-            EnginePlayer.RegisterScene("Stage", Stage);
+            EnginePlayer.RegisterScene("Stage", StageScene);
             EnginePlayer.RegisterScene("Setting", SettingScene);
-            EnginePlayer.RegisterScene("Game", Game);
+            EnginePlayer.RegisterScene("Game", GameScene);
         }
 
         /// <summary>What every scene has: camera, canvas with GlobalTool, play area and the screen transitions.</summary>
@@ -150,7 +150,7 @@ namespace Host
             hide.newcolor = new Color(1, 1, 1, 0.5f);
         }
 
-        static void Stage()
+        static void StageScene()
         {
             var s = Screen();
             var m = Obj("stage_button_manager", s.ui, 0, 0, typeof(stage_button_manager)).GetComponent<stage_button_manager>();

@@ -37,7 +37,6 @@ namespace Host
             }
             pad.up = Arrow("上", 0, 80); pad.down = Arrow("下", 0, -80); pad.left = Arrow("左", -80, 0); pad.right = Arrow("右", 80, 0);
             pad.spritesA = Array.ConvertAll(new[] { pad.up, pad.down, pad.left, pad.right }, b => b.GetComponent<SpriteRenderer>());
-            c.方向键.SetActive(false);
 
             GameObject Control(string name, float x, float y, float w, float h, float scale = 1, string label = null)
             {

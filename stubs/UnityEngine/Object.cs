@@ -274,6 +274,35 @@ namespace UnityEngine
                                 f.SetValue(pair.Value, Copy(f.GetValue(c), map));
         }
 
+        /// <summary>
+        /// As a scene file loads: serialized arrays, lists, strings and serializable objects that
+        /// the scene left unset come in empty, never null.
+        /// </summary>
+        internal static void FillUnset(Component c)
+        {
+            if (c.GetType().Assembly != typeof(Object).Assembly) Fill(c);
+        }
+
+        static object Fill(object target)
+        {
+            for (Type t = target.GetType(); t != null && t != typeof(Component) && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!Serialized(f, false) || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                    object value = f.GetValue(target), filled = value;
+                    Type ft = f.FieldType;
+                    if (value == null)
+                        filled = ft == typeof(string) ? "" : ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0)
+                            : ft.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(ft) : null;
+                    else if (value is Array a && a.GetType().GetElementType().IsDefined(typeof(SerializableAttribute), false) && !a.GetType().GetElementType().IsEnum)
+                        for (int i = 0; i < a.Length; i++) a.SetValue(Fill(a.GetValue(i)), i);
+                    else if (!ft.IsPrimitive && !ft.IsEnum && ft != typeof(string) && ft.Namespace != "UnityEngine" && ft.IsDefined(typeof(SerializableAttribute), false))
+                        filled = Fill(value);
+                    f.SetValue(target, filled);
+                }
+            return target;
+        }
+
         static bool Serialized(FieldInfo f, bool engineType) =>
             !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly
             && (engineType || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType)));

@@ -46,6 +46,8 @@ namespace UnityEngine
             Loading = true;
             try { build(); }
             finally { Loading = false; }
+            foreach (var go in AllObjects())
+                foreach (var c in go.components) Cloner.FillUnset(c);
             foreach (var root in roots.ToArray())
                 if (root.activeInHierarchy) Activate(root);
         }
