@@ -87,6 +87,7 @@ namespace Host
             tree.Childens = new[] { layout.gameObject, area.gameObject };
             tree.TransSize = new Vector2(720, 1280);
             tree.LoadSpeed = 0.1f;
+            tree.ChildenHide = new Childenhideobj[2];
 
             // The home page: speeds, control mode, options.
             m.低速 = Txt("低速", home, -150, 450, "", 30);

@@ -29,3 +29,53 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    using System.Linq;
+    using Host;
+
+    /// <summary>Each test starts the host as a user would, on a fresh PlayerPrefs file, at the Main scene.</summary>
+    public abstract class Play
+    {
+        protected Play()
+        {
+            Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
+            global::Stage.Pause = false;
+            Things.Prefabs.Clear();
+            EnginePlayer.Errors.Clear();
+            Application.targetFrameRate = -1;
+            Program.Start();
+        }
+
+        /// <summary>A typed command; it must find what it names.</summary>
+        protected static void Do(params string[] lines)
+        {
+            foreach (var line in lines) Assert.Null(Program.Command(line));
+        }
+        protected static void Wait(float seconds) => EnginePlayer.Run(seconds);
+        protected static string Scene => EnginePlayer.SceneName;
+        protected static GameObject Obj(string name) => EnginePlayer.AllObjects().First(o => o.name == name);
+        protected static T Get<T>(string name) => Obj(name).GetComponent<T>();
+
+        /// <summary>Into the Game scene as the stage select sends the player there.</summary>
+        protected static void Start(Global.Stage.GameStage stage, Global.Stage.Diffcult diff = Global.Stage.Diffcult.Easy,
+            Global.Game.Careter careter = Global.Game.Careter.博丽灵梦, int tage = 0)
+        {
+            PlayerPrefs.SetString("isFirstPlay", "text");
+            Global.Stage.StageBegin(stage, diff);
+            Global.Game.ReCareter(careter, tage);
+            EnginePlayer.LoadScene("Game");
+            Wait(2.5f);
+        }
+
+        /// <summary>A finger put down at one point and dragged to another, then held there.</summary>
+        protected static void Drag(int finger, Vector2 from, Vector2 to, float hold)
+        {
+            EnginePlayer.Touch(finger, from.x, from.y);
+            EnginePlayer.Frame();
+            EnginePlayer.Touch(finger, to.x, to.y);
+            Wait(hold);
+        }
+    }
+}
