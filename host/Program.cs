@@ -55,6 +55,8 @@ namespace Host
                     EnginePlayer.Frame();
                     EnginePlayer.Lift(99);
                     EnginePlayer.Frame();
+                    // As the engine's event system does, a finger lifted on a UI button clicks it.
+                    target.GetComponent<Button>()?.onClick.Invoke();
                     EnginePlayer.Frame();
                     return null;
                 case "touch": EnginePlayer.Touch(int.Parse(words[1]), F(2), F(3)); EnginePlayer.Frame(); return null;

@@ -21,7 +21,7 @@ namespace Host
             star.Easy = modes[0]; star.Normal = modes[1]; star.Hard = modes[2]; star.Lunatic = modes[3]; star.Extra = modes[4];
             star.Special = modes[5]; star.Phantom = modes[6]; star.Final = modes[7]; star.LastWord = modes[8]; star.Story_dfydt = modes[9];
             star.Helpmode = modes[10];
-            manager.easyenemy = EnemyPrefab("练习靶", 30, 3, kit.小弹, typeof(Move_at));
+            manager.easyenemy = EnemyPrefab("练习靶", 30, 3, null, typeof(Move_at));
         }
 
         static Stage.things Event(Stage.Taget taget, float time, int waitOn = -1)

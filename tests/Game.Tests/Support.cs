@@ -18,6 +18,7 @@ namespace Game.Tests
             EnginePlayer.Errors.Clear();
             Things.Prefabs.Clear();
             TimeOut.reset();
+            global::Stage.Pause = Range.close = false;
         }
 
         /// <summary>A scene-held object with the given components, woken as a scene wakes them once built.</summary>
