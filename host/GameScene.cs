@@ -294,14 +294,15 @@ namespace Host
             fukaIn.pointer = 8; fukaIn.ZidanSpeed = 3; fukaIn.allNumsSpeed = 0.2f; fukaIn.Radiu = 100;
             effect._boos释放符卡特效 = fukaIn.gameObject;
 
+            var managerObject = Obj("gameing_button_menager", s.ui, 0, 0, typeof(gameing_button_menager), typeof(Setting), typeof(set_to_Global), typeof(Global_to_set));
             var c = MakeControls(s.ui);
             var kit = MakeKit();
+            var info = Obj("StageInfor", null, 0, 0, typeof(StageInfor)).GetComponent<StageInfor>();
             var player = MakePlayer(s, c);
-            var manager = MakeWindows(s, c, player);
+            var manager = MakeWindows(managerObject.GetComponent<gameing_button_menager>(), s, c, player);
             MakeEnemyPanel(s, kit);
             MakeTalk(s);
 
-            var info = Obj("StageInfor", null, 0, 0, typeof(StageInfor)).GetComponent<StageInfor>();
             info.self = player;
             info.map_And_Music = mapMusic;
             var time = Txt("时间", s.ui, 250, 560, "", 24, 200, 40);
@@ -434,10 +435,8 @@ namespace Host
             return go.AddComponent<RectButton>();
         }
 
-        static gameing_button_menager MakeWindows(Common s, Controls c, SelfInfor player)
+        static gameing_button_menager MakeWindows(gameing_button_menager m, Common s, Controls c, SelfInfor player)
         {
-            var m = Obj("gameing_button_menager", s.ui, 0, 0, typeof(gameing_button_menager), typeof(Setting), typeof(set_to_Global), typeof(Global_to_set))
-                .GetComponent<gameing_button_menager>();
             m.self = player;
             var setting = m.GetComponent<Setting>();
             m.setting = setting;
@@ -474,7 +473,7 @@ namespace Host
                 return counter;
             }
             show.hp = Counter("残机", 30, true);
-            show.boob = Counter("技能", 0, true);
+            show.boob = Counter("技能存量", 0, true);
             show.power = Counter("灵力", -30, false);
             show.gread = Counter("分数", -60, false);
             player.selfInforshow = show;

@@ -18,7 +18,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         internal static string pendingScene;
-        static float fixedClock;
+        static double fixedClock;
 
         /// <summary>While a scene is being built no Awake, OnEnable or Start runs.</summary>
         public static bool Loading { get; private set; }
@@ -54,21 +54,22 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            float dt = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
+            double dt = 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
+            double step = Math.Round((double)Time.fixedDeltaTime, 6);
             Input.BeginFrame();
             fixedClock += dt;
-            while (fixedClock >= Time.fixedDeltaTime - 1e-6f)
+            while (fixedClock >= step - 1e-9)
             {
-                fixedClock -= Time.fixedDeltaTime;
+                fixedClock -= step;
                 Time.deltaTime = Time.fixedDeltaTime;
-                Time.fixedTime += Time.fixedDeltaTime;
-                Time.time = Time.fixedTime;
+                Time.fixedTime += step;
+                Time.time = (float)Time.fixedTime;
                 Run("FixedUpdate");
                 Physics2D.Step();
             }
-            Time.deltaTime = dt;
+            Time.deltaTime = (float)dt;
             Time.frameTime += dt;
-            Time.time = Time.frameTime;
+            Time.time = (float)Time.frameTime;
             Run("Update");
             Run("LateUpdate");
             while (pendingDestroy.Count > 0)
@@ -226,8 +227,8 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; } = 1f / 60;
         public static float fixedDeltaTime { get; set; } = 0.01f;
         public static float time { get; internal set; }
-        public static float realtimeSinceStartup => frameTime;
-        internal static float fixedTime, frameTime;
+        public static float realtimeSinceStartup => (float)frameTime;
+        internal static double fixedTime, frameTime;
     }
 
     public static class Application

@@ -101,31 +101,8 @@ namespace Game.Tests
     }
 
     /// <summary>Hits and collisions in the Game scene (issue 3): shots against enemies, bullets against the player.</summary>
-    public class HitTests : Play
+    public class HitTests : Field
     {
-        /// <summary>The help mode holds its stage on the guide, so nothing else moves on the field.</summary>
-        protected static SelfInfor Sandbox(Global.Game.Careter careter = Global.Game.Careter.博丽灵梦, int tage = 0)
-        {
-            Start(Global.Stage.GameStage.helpMode, Global.Stage.Diffcult.Lunatic, careter, tage);
-            for (int i = 0; i < 30 && !global::Stage.Pause; i++) Wait(0.1f);
-            Assert.True(global::Stage.Pause);
-            return Get<SelfInfor>("自机");
-        }
-
-        protected static GameObject Spawn(string prefab, Vector2 at)
-        {
-            var enemy = Object.Instantiate(Obj(prefab));
-            enemy.transform.position = new Vector3(at.x, at.y, 0);
-            return enemy;
-        }
-
-        /// <summary>An enemy pattern fired at a point, as an enemy fires it.</summary>
-        protected static void Fire(string pattern, Vector2 at, float angle)
-        {
-            var p = Obj(pattern);
-            Enemy.EnemyDmInit(Things.Get(p), p, at, angle);
-        }
-
         [Fact]
         public void PlayerShot_LowersEnemyHp_AndAtZeroTheEnemyGoesAtFrameEndWithDrops()
         {

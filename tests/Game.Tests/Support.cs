@@ -47,6 +47,8 @@ namespace Game.Tests
             EnginePlayer.Errors.Clear();
             Application.targetFrameRate = -1;
             Program.Start();
+            for (int finger = 0; finger < 10; finger++) EnginePlayer.Lift(finger);
+            EnginePlayer.Frame();
         }
 
         /// <summary>A typed command; it must find what it names.</summary>
@@ -78,5 +80,43 @@ namespace Game.Tests
             EnginePlayer.Touch(finger, to.x, to.y);
             Wait(hold);
         }
+    }
+
+    /// <summary>The Game scene with its stage held on the help mode's guide, so nothing else moves on the field.</summary>
+    public abstract class Field : Play
+    {
+        protected static SelfInfor Sandbox(Global.Game.Careter careter = Global.Game.Careter.博丽灵梦, int tage = 0)
+        {
+            Start(Global.Stage.GameStage.helpMode, Global.Stage.Diffcult.Lunatic, careter, tage);
+            for (int i = 0; i < 30 && !global::Stage.Pause; i++) Wait(0.1f);
+            Assert.True(global::Stage.Pause);
+            return Get<SelfInfor>("自机");
+        }
+
+        protected static GameObject Spawn(string prefab, Vector2 at)
+        {
+            var enemy = UnityEngine.Object.Instantiate(Obj(prefab));
+            enemy.transform.position = new Vector3(at.x, at.y, 0);
+            return enemy;
+        }
+
+        /// <summary>An enemy pattern fired at a point, as an enemy fires it.</summary>
+        protected static void Fire(string pattern, Vector2 at, float angle)
+        {
+            var p = Obj(pattern);
+            Enemy.EnemyDmInit(Things.Get(p), p, at, angle);
+        }
+
+        /// <summary>A finger dragged by step pixels each frame, as a hand moves.</summary>
+        protected static void Slide(int finger, Vector2 from, Vector2 step, int frames)
+        {
+            for (int i = 0; i <= frames; i++)
+            {
+                EnginePlayer.Touch(finger, from.x + step.x * i, from.y + step.y * i);
+                EnginePlayer.Frame();
+            }
+        }
+
+        protected static int Count(string name) => EnginePlayer.AllObjects().Count(o => o.name == name && o.activeInHierarchy);
     }
 }
