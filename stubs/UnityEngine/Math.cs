@@ -101,7 +101,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static System.Random random = new System.Random();
+        public static void InitState(int seed) => random = new System.Random(seed);
         /// <summary>Upper bound included.</summary>
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
         /// <summary>Upper bound excluded; min when the range is empty.</summary>

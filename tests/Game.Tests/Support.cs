@@ -13,6 +13,7 @@ namespace Game.Tests
         protected Fresh()
         {
             Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
+            UnityEngine.Random.InitState(1);
             EnginePlayer.RegisterScene("Empty", () => { });
             EnginePlayer.LoadScene("Empty");
             EnginePlayer.Errors.Clear();
@@ -42,6 +43,7 @@ namespace Game.Tests
         protected Play()
         {
             Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
+            UnityEngine.Random.InitState(1);
             global::Stage.Pause = false;
             Things.Prefabs.Clear();
             EnginePlayer.Errors.Clear();
