@@ -27,7 +27,7 @@ namespace Host
         /// <summary>Layer settings, the scene builders, then the first scene.</summary>
         public static void Start()
         {
-            EnginePlayer.QuitRequested = false;
+            EnginePlayer.Restart();
             Layers.Set();
             Scenes.Register();
             EnginePlayer.LoadScene("Main");

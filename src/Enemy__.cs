@@ -125,9 +125,9 @@ public class Enemy数量 : MonoBehaviour
             if (敌人位置提示.activeSelf == true)
                 敌人位置提示.SetActive(false);
         }
-        // Refreshes only when TimeOut.Time falls within one step after a multiple of 0.1, which
+        // Refreshes only when TimeOut.Time falls within one frame after a multiple of 0.1, which
         // thins the UI update to about ten times a second.
-        if (TimeOut.Time % 0.1f <= Global.Stemptime)
+        if (TimeOut.Time % 0.1f <= Global.Updatetime)
         {
             SetInformationOf_血量();
             Nums = EnemyAlls.Count;
@@ -137,12 +137,11 @@ public class Enemy数量 : MonoBehaviour
         ishaveEnemy = isHaveEnemy = EnemyAlls.Count >= 1;
         //search Enemy
         float min = -1;
-        if (TimeOut.Time % 0.3f <= Global.Stemptime)
+        if (TimeOut.Time % 0.3f <= Global.Updatetime)
             for (int i = 0; i < EnemyAlls.Count; i++)
             {
-                // min starts at −1 as "unset"; the first enemy only sets the distance and becomes
-                // BoosEnemy only if a closer one follows or it is a boss.
-                if (min == -1) min = Vector3.Distance(EnemyAlls[i].transform.position, Self.postation);
+                // min starts at −1 as "unset"; the first enemy is the nearest until a closer one follows.
+                if (min == -1) { min = Vector3.Distance(EnemyAlls[i].transform.position, Self.postation); BoosEnemy = EnemyAlls[i]; }
                 if (Vector3.Distance(EnemyAlls[i].transform.position, Self.postation) < min)
                 {
                     min = Vector3.Distance(EnemyAlls[i].transform.position, Self.postation);

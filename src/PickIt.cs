@@ -97,9 +97,9 @@ public class PickIt : MonoBehaviour {
 
 
 
-        // Runs Test roughly every 0.3 s of game time; the window is one step wide, so a step
-        // larger than Global.Stemptime could skip a check.
-        if (TimeOut.Time % 0.3f  <= Global.Stemptime)
+        // Runs Test roughly every 0.3 s of game time; the window is one frame wide, so no check
+        // is skipped.
+        if (TimeOut.Time % 0.3f  <= Global.Updatetime)
         {// 定期更新颗粒速度并检查范围
             Test();
         }

@@ -29,6 +29,17 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
 
+        /// <summary>The player starting afresh: clock at zero, no finger or key down, nothing pending.</summary>
+        public static void Restart()
+        {
+            Time.fixedTime = Time.frameTime = fixedClock = 0;
+            Time.time = 0;
+            Input.Clear();
+            pendingDestroy.Clear();
+            pendingScene = null;
+            QuitRequested = false;
+        }
+
         /// <summary>Drops every object of the current scene and builds the named one.</summary>
         public static void LoadScene(string name)
         {
@@ -262,6 +273,13 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
         public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
+
+        internal static void Clear()
+        {
+            fingers.Clear();
+            keys.Clear();
+            touches = new Touch[0];
+        }
 
         internal static void Press(int id, Vector2 position)
         {

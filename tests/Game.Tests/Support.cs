@@ -49,8 +49,6 @@ namespace Game.Tests
             EnginePlayer.Errors.Clear();
             Application.targetFrameRate = -1;
             Program.Start();
-            for (int finger = 0; finger < 10; finger++) EnginePlayer.Lift(finger);
-            EnginePlayer.Frame();
         }
 
         /// <summary>A typed command; it must find what it names.</summary>
