@@ -70,7 +70,7 @@ namespace Host
         static void SettingScene()
         {
             var s = Screen();
-            var m = Obj("setting_manager", s.ui, 0, 0, typeof(setting_manager), typeof(Setting), typeof(set_to_Global), typeof(Global_to_set))
+            var m = Obj("setting_manager", s.ui, 0, 0, typeof(setting_manager), typeof(Setting), typeof(set_to_Global), typeof(Global_to_set), typeof(Debug_GlobalSetting))
                 .GetComponent<setting_manager>();
             m.PauseEffect = s.PauseEffect; m.LoadImage = s.LoadImage; m.Load = s.Load;
             m.Toched = new Color(0, 1, 0, 1); m.Disable = new Color(1, 1, 1, 0.3f);
