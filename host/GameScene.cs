@@ -41,7 +41,6 @@ namespace Host
         static GameObject TextEffectPrefab(string name, int size)
         {
             var go = UI(name, prefabs, 0, 0, 300, 60, typeof(Text), typeof(this_Text), typeof(this_TextEffect));
-            go.transform.SetParent(prefabs, false);
             var t = go.GetComponent<Text>();
             t.fontSize = size;
             go.GetComponent<this_Text>().text = go;

@@ -33,11 +33,10 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool isPlaying { get; private set; }
-        /// <summary>The clips PlayOneShot has played, the last one last.</summary>
-        public readonly System.Collections.Generic.List<AudioClip> shots = new System.Collections.Generic.List<AudioClip>();
         public void Play() => isPlaying = true;
         public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip) => shots.Add(clip);
+        /// <summary>A one-off sound over the clip: nothing is heard here.</summary>
+        public void PlayOneShot(AudioClip clip) { }
     }
 }
 

@@ -32,7 +32,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public GameObject gameObject => collider.gameObject;
     }
 
     public class Rigidbody2D : Component
@@ -51,7 +50,6 @@ namespace UnityEngine
             ignored[layer1, layer2] = ignore;
             ignored[layer2, layer1] = ignore;
         }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored[layer1, layer2];
 
         /// <summary>One collision pass: Enter on first contact, Stay while it lasts.</summary>
         internal static void Step()

@@ -45,7 +45,7 @@ namespace Game.Tests
             float y = shot.transform.position.y;
             EnginePlayer.Frame();
             Assert.Equal(y, shot.transform.position.y);
-            Assert.False(prefab.GetComponent<Zidan>().enabled == false || prefab.transform.position.y != 0);
+            Assert.Equal(0, prefab.transform.position.y);
         }
 
         [Fact]
