@@ -214,16 +214,27 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>OnDestroy on the whole tree while it still stands, then the tree is gone.</summary>
         static void DestroyTree(GameObject go)
         {
             if (go.destroyed) return;
-            go.destroyed = true;
-            foreach (var c in go.components)
+            var tree = new List<GameObject>();
+            var stack = new Stack<GameObject>();
+            stack.Push(go);
+            while (stack.Count > 0)
             {
-                if (c is MonoBehaviour m && m.awoken) Send(m, "OnDestroy");
-                c.destroyed = true;
+                var o = stack.Pop();
+                tree.Add(o);
+                foreach (var child in o.transform.children) stack.Push(child.gameObject);
             }
-            foreach (var child in go.transform.children.ToArray()) DestroyTree(child.gameObject);
+            foreach (var o in tree)
+                foreach (var c in o.components.ToArray())
+                    if (c is MonoBehaviour m && m.awoken && !m.destroyed) Send(m, "OnDestroy");
+            foreach (var o in tree)
+            {
+                o.destroyed = true;
+                foreach (var c in o.components) c.destroyed = true;
+            }
         }
 
         static void Sweep()
