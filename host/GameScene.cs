@@ -437,15 +437,7 @@ namespace Host
         static gameing_button_menager MakeWindows(gameing_button_menager m, Common s, Controls c, SelfInfor player)
         {
             m.self = player;
-            var setting = m.GetComponent<Setting>();
-            m.setting = setting;
-            setting.set = m.GetComponent<set_to_Global>();
-            setting.global = m.GetComponent<Global_to_set>();
-            var set = setting.set;
-            set.摇杆 = c.摇杆; set.摇杆内部 = c.摇杆内部; set.shoot = c.shoot; set.heighspeed = c.heighspeed; set.HPshowing = c.HPshowing; set.要领 = c.要领; set.Pause = c.Pause;
-            var global = setting.global;
-            global.摇杆 = c.摇杆; global.摇杆内部 = c.摇杆内部; global.摇杆中心 = c.摇杆中心; global.方向键 = c.方向键; global.shoot = c.shoot;
-            global.heighspeed = c.heighspeed; global.HPshowing = c.HPshowing; global.要领 = c.要领; global.Pause = c.Pause;
+            m.setting = Layout(m.gameObject, c);
 
             m.PauseEffect = s.PauseEffect; m.LoadImage = s.LoadImage; m.Load = s.Load; m.imageChange = s.imageChange;
             m.加载中 = s.加载中; m.异变发生中 = s.异变发生中;

@@ -53,6 +53,18 @@ namespace Host
             return c;
         }
 
+        /// <summary>Setting with set_to_Global and Global_to_set on one object, over the controls.</summary>
+        static Setting Layout(GameObject holder, Controls c)
+        {
+            var setting = holder.GetComponent<Setting>();
+            var set = setting.set = holder.GetComponent<set_to_Global>();
+            set.摇杆 = c.摇杆; set.摇杆内部 = c.摇杆内部; set.shoot = c.shoot; set.heighspeed = c.heighspeed; set.HPshowing = c.HPshowing; set.要领 = c.要领; set.Pause = c.Pause;
+            var global = setting.global = holder.GetComponent<Global_to_set>();
+            global.摇杆 = c.摇杆; global.摇杆内部 = c.摇杆内部; global.摇杆中心 = c.摇杆中心; global.方向键 = c.方向键; global.shoot = c.shoot;
+            global.heighspeed = c.heighspeed; global.HPshowing = c.HPshowing; global.要领 = c.要领; global.Pause = c.Pause;
+            return setting;
+        }
+
         /// <summary>A slider handle: the bar object with the drag script, the knob as its Button child.</summary>
         static T Handle<T>(string name, Transform parent, float x, float y, bool vertical = false) where T : MonoBehaviour
         {
@@ -74,10 +86,6 @@ namespace Host
                 .GetComponent<setting_manager>();
             m.PauseEffect = s.PauseEffect; m.LoadImage = s.LoadImage; m.Load = s.Load;
             m.Toched = new Color(0, 1, 0, 1); m.Disable = new Color(1, 1, 1, 0.3f);
-            var setting = m.GetComponent<Setting>();
-            m.setting = setting;
-            setting.set = m.GetComponent<set_to_Global>();
-            setting.global = m.GetComponent<Global_to_set>();
 
             var tree = Obj("UItree", s.ui, 0, 0, typeof(UItree)).GetComponent<UItree>();
             var home = UI("设置主页", s.ui, 0, 0, 720, 1280).transform;
@@ -110,11 +118,8 @@ namespace Host
             // The control layout page: the controls, their editor handles, save and reset.
             var c = MakeControls(layout);
             m.Ctrl摇杆 = c.摇杆; m.Ctrl方向键 = c.方向键;
-            var set = setting.set;
-            set.摇杆 = c.摇杆; set.摇杆内部 = c.摇杆内部; set.shoot = c.shoot; set.heighspeed = c.heighspeed; set.HPshowing = c.HPshowing; set.要领 = c.要领; set.Pause = c.Pause;
+            var setting = m.setting = Layout(m.gameObject, c);
             var global = setting.global;
-            global.摇杆 = c.摇杆; global.摇杆内部 = c.摇杆内部; global.摇杆中心 = c.摇杆中心; global.方向键 = c.方向键; global.shoot = c.shoot;
-            global.heighspeed = c.heighspeed; global.HPshowing = c.HPshowing; global.要领 = c.要领; global.Pause = c.Pause;
             foreach (var control in c.All)
             {
                 var trans = control.AddComponent<SetThisTrans>();

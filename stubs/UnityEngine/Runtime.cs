@@ -91,6 +91,7 @@ namespace UnityEngine
             }
             Sweep();
             Input.EndFrame();
+            PlayerPrefs.Flush();
             if (pendingScene != null)
             {
                 string name = pendingScene;
@@ -327,11 +328,12 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Kept in one JSON file: $PLAYERPREFS_FILE, or ~/.game_playerprefs.json.</summary>
+    /// <summary>Kept in one JSON file: $PLAYERPREFS_FILE, or ~/.game_playerprefs.json; changes are written at the end of the frame and by Save.</summary>
     public static class PlayerPrefs
     {
         static Dictionary<string, JsonElement> values;
         static string loadedPath;
+        static bool dirty;
 
         static string FilePath => Environment.GetEnvironmentVariable("PLAYERPREFS_FILE")
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game_playerprefs.json");
@@ -354,7 +356,13 @@ namespace UnityEngine
         static void Set(string key, object value)
         {
             Values[key] = JsonSerializer.SerializeToElement(value);
-            Save();
+            dirty = true;
+        }
+
+        /// <summary>Written at the end of each frame that changed a value.</summary>
+        internal static void Flush()
+        {
+            if (dirty) Save();
         }
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
@@ -369,7 +377,11 @@ namespace UnityEngine
             Values.Clear();
             Save();
         }
-        public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+        public static void Save()
+        {
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+            dirty = false;
+        }
     }
 }
 
