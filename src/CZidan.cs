@@ -31,7 +31,6 @@ public class CZidan : MonoBehaviour
 
     public  void Init(Vector3 pos, float radius, float Speedds, float Dameges, float scals=1)
     {
-        allshoot++;
         Radiu = radius;
         Speed = Speedds;
         Damege = Dameges;

@@ -236,8 +236,9 @@ public class Stage : MonoBehaviour
     public void Init()
     {
         Ends = false;
-        summonTime = 0;
+        summonTime = thisTime = 0;
         Started = false;
+        Pause = false;
         BoosSeem = null;
         非boos冻结时间 = false;
         summonsEnemy = 0;

@@ -74,8 +74,8 @@ public class Zidan : MonoBehaviour
             return;
         }
         // Angle wrapping and the off-screen check run only when ThisTime falls in the first
-        // Stemptime of each 0.2 s window.
-        if (ThisTime % 0.2f <= Stemptime)
+        // frame of each 0.2 s window.
+        if (ThisTime % 0.2f <= Updatetime)
         {
             Test();
         }

@@ -177,6 +177,7 @@ public class gameing_button_menager : MonoBehaviour
 
     private void UpdateStageText()
     {
+        self.SaveSelfInfor_4();
         for (int i = 0; i < stages_Texts.Length; i++)
         {
             stages_Texts[i].UpdateShow();
@@ -254,6 +255,7 @@ public class gameing_button_menager : MonoBehaviour
     public void 退出()
     {
         // Leaving through pause saves progress; the results button leaves without saving.
+        self.SaveSelfInfor_4();
         Global.Game.FixedSaveStage();
         NextScence = "Main";
     }    

@@ -84,10 +84,12 @@ namespace Game.Tests
             Assert.True(enemy == null);
             Assert.True(Global.Game.shootin > 0 && Global.Game.allshoot >= Global.Game.shootin);
             Do("tap 高低速");
-            Wait(0.4f);
+            Wait(3);
             Assert.Same(self.SelfShooting.slowspeed_mA, self.SelfShooting.NowShooting);
             Do("tap 开火");
             Assert.False(self.SelfShooting.IsDownShotting);
+            Wait(4);
+            Assert.Equal(0, Count("符札") + Count("针"));
         }
 
         [Fact]
@@ -98,6 +100,7 @@ namespace Game.Tests
             Do("tap 开火");
             Wait(0.1f);
             var shot = GameObjectNamed("追踪蓄力");
+            Assert.Equal(Count("追踪蓄力"), Global.Game.allshoot);
             Assert.False(shot.GetComponent<CZidan>().Ready);
             Assert.Equal(self.SelfTest.transform.position.x, shot.transform.position.x, 1);
             Wait(0.25f);
@@ -242,6 +245,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void J16_Restart_CountsTheStageTimeFromZero()
+        {
+            Start(Global.Stage.GameStage.Diffcult);
+            Do("tap 暂停", "tap 重开");
+            Wait(2.3f);
+            var wave1 = Obj("Easy").GetComponent<StageClass>().Allstages[0];
+            Assert.True(TimeOut.run);
+            Assert.InRange(wave1.thisTime, 0, 0.5f);
+            Assert.False(wave1.Thingslists[2].Doyet);
+        }
+
+        [Fact]
         public void J16_DefeatResults_ShowTheRun_AndLeaveWithoutSaving()
         {
             var self = Sandbox();
@@ -288,9 +303,12 @@ namespace Game.Tests
             Get<Map_and_Music>("Map_and_Music").BeginMap(2);
             Wait(4.5f);
             Assert.Equal((777, 40, 1, 2), (Global.Game.greads, Global.Game.powers, Global.Game.boobs, Global.Game.NowMap));
-            Do("tap 暂停", "tap 退出");
+            self.Gread = 888;
+            Do("tap 继续对话", "tap 技能", "tap 暂停");
+            Assert.Contains("分数:888", Get<Text>("暂停信息").text);
+            Do("tap 退出");
             Wait(1);
-            Assert.Equal(777, PlayerPrefs.GetInt("g7"));
+            Assert.Equal(888, PlayerPrefs.GetInt("g7"));
             Do("click 开始");
             Wait(1);
             Do("click 继续游戏");
@@ -298,7 +316,7 @@ namespace Game.Tests
             Assert.Equal("Game", Scene);
             Wait(0.1f);
             self = Get<SelfInfor>("自机");
-            Assert.Equal((777, 40, 1), (self.Gread, self.Power, self.Boob));
+            Assert.Equal((888, 40, 0), (self.Gread, self.Power, self.Boob));
             Assert.Same(Obj("地图3"), Get<Map_and_Music>("Map_and_Music").Nowmap);
         }
 

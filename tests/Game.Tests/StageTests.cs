@@ -65,6 +65,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void J10_HelpModeLeftBeforeItsGuide_DoesNotFreezeTheNextStage()
+        {
+            Sandbox();
+            Start(Global.Stage.GameStage.Diffcult);
+            Assert.True(Until(() => Enemy数量.ishaveEnemy, 5));
+        }
+
+        [Fact]
         public void J11_Enemies_FirePatternsAndLasers_SelfDestructAtTheirTime_PanelShowsTheNearest()
         {
             var self = Sandbox();
