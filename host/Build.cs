@@ -27,8 +27,6 @@ namespace Host
             return go;
         }
 
-        public static T Add<T>(this GameObject go) where T : Component => go.GetComponent<T>() ?? go.AddComponent<T>();
-
         /// <summary>A UI element: a RectTransform of that size at that place under its parent.</summary>
         public static GameObject UI(string name, Transform parent, float x, float y, float w, float h, params Type[] types)
         {

@@ -421,10 +421,11 @@ namespace Host
             return go;
         }
 
+        /// <summary>A control's touch area: a RectButton on a child of the control's size, so it follows the scale the saved layout gives the control.</summary>
         static RectButton Touchable(GameObject go)
         {
-            if (go.GetComponent<Image>() == null) go.AddComponent<Image>().sprite = Art(go.name);
-            return go.Add<RectButton>();
+            var size = ((RectTransform)go.transform).sizeDelta;
+            return UI(go.name + "按钮", go.transform, 0, 0, size.x, size.y, typeof(RectButton)).GetComponent<RectButton>();
         }
 
         static RectButton RectBtn(string name, Transform parent, float x, float y, string label, float w = 200, float h = 80)

@@ -50,9 +50,10 @@ namespace Host
             s.PauseEffect = Fader("PauseEffect", s.ui, curtain);
             var banner = Img("加载背景", null, 0, 0, 400, 100, black);
             s.imageChange = Img("加载文字", null, -121.5f, 0, 400, 100, Color.white, "加载中");
-            s.LoadImage = Fader("LoadImage", s.ui, banner, s.imageChange);
+            var icon = Img("加载图标", null, -200, 0, 60, 60);
+            s.LoadImage = Fader("LoadImage", s.ui, banner, s.imageChange, icon);
             s.LoadImage.transform.localPosition = new Vector3(160, -560, 0);
-            s.Load = Obj("加载图标", s.LoadImage.transform, -200, 0, typeof(this_动图)).GetComponent<this_动图>();
+            s.Load = icon.gameObject.AddComponent<this_动图>();
             s.Load.radiusDuceSpeed = 5;
             return s;
         }

@@ -191,12 +191,25 @@ namespace Game.Tests
             EnginePlayer.Lift(7);
             Wait(0.1f);
             Assert.True(Get<SpriteRenderer>("摇杆内部").color.a < 1);
+            Do("click 暂停");
+            Drag(8, new Vector2(100, 100), new Vector2(100, 100), 0);
+            Drag(9, new Vector2(200, 200), new Vector2(300, 300), 0.05f);
+            EnginePlayer.Lift(8);
+            EnginePlayer.Lift(9);
+            Wait(0.1f);
+            Assert.Equal(2, Obj("暂停").transform.localScale.x, 3);
 
             Do("click 保存");
             Assert.True(Setting.InitUI.Item);
             Vector2 saved = stick.transform.localPosition;
             Start(Global.Stage.GameStage.Diffcult);
             Assert.Equal(saved, (Vector2)Obj("摇杆").transform.localPosition);
+            var pause = Obj("暂停").transform.position;
+            EnginePlayer.Touch(8, pause.x - 45, pause.y);
+            Wait(0.05f);
+            EnginePlayer.Lift(8);
+            Wait(0.05f);
+            Assert.True(Obj("暂停窗口").activeSelf);
 
             EnginePlayer.LoadScene("Setting");
             Wait(0.1f);
