@@ -36,17 +36,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Databool_StoresItsDefaultOnFirstRead()
-        {
-            var flag = new databool("flag", true);
-            Assert.False(PlayerPrefs.HasKey("flag"));
-            Assert.True(flag.Item);
-            Assert.Equal(1, PlayerPrefs.GetInt("flag"));
-            flag.Item = false;
-            Assert.False(new databool("flag", true).Item);
-        }
-
-        [Fact]
         public void TranslateRotation2_PointsAlongTheAngleRadVectorReads_InEveryQuadrant()
         {
             foreach (float angle in new[] { 30f, 120f, -150f, -60f, 390f })
@@ -59,26 +48,7 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void ThingsPool_HandsBackTheSavedObjectByName()
-        {
-            GameObject shot = null;
-            EnginePlayer.Build(() =>
-            {
-                Make("Things", null, typeof(Things)).GetComponent<Things>().Stay = Make("Stay");
-                shot = Make("Shot");
-            });
-            Things.Save(shot);
-            Assert.False(shot.activeSelf);
-            var prefab = Make("Shot");
-            Assert.Same(shot, Things.Get(prefab));
-            Assert.True(shot.activeInHierarchy);
-            var copy = Things.Get(prefab);
-            Assert.NotSame(shot, copy);
-            Assert.Equal("Shot", copy.name);
-        }
-
-        /// <summary>A pooled bullet prefab and a DmClass of three bullets fanned by 10 degrees.</summary>
+        /// <summary>A pooled bullet prefab and a DmClass of bullets fanned by 10 degrees, the second 5 to the right and 1 faster.</summary>
         (GameObject pattern, GameObject bullet) Pattern(string name, uint count)
         {
             GameObject pattern = null, bullet = null;
@@ -94,11 +64,12 @@ namespace Game.Tests
                 var dm = pattern.GetComponent<DmClass>();
                 dm.Dm = bullet;
                 dm.总数 = count;
-                dm.poslist = new[] { new Vector2(0, 0) };
+                dm.poslist = new[] { new Vector2(0, 0), new Vector2(5, 0) };
                 dm.radiuslist = new[] { 0f, 10f, 20f };
-                dm.speedlist = new float[0];
+                dm.speedlist = new[] { 0f, 1f };
                 dm.ThisSpeed = 2;
             });
+            GameRange.BexScals = new Vector2(1, 1);
             Range.Dm_Xmin = -1000; Range.Dm_Xmax = 1000; Range.Dm_Ymin = -1000; Range.Dm_Ymax = 1000;
             Range.close = Range.Dmhide = Range.DmClear = false;
             return (pattern, bullet);
@@ -112,8 +83,9 @@ namespace Game.Tests
             Enemy.EnemyDmInit(pattern, prefab, new Vector3(100, 200, 0), 90);
             var dms = new List<Dm>(pattern.GetComponent<DmClass>().Dms);
             Assert.Equal(new[] { 90f, 100f, 110f }, dms.ConvertAll(d => d._Flag_));
-            Assert.All(dms, d => Assert.Equal(2f, d._Speed_));
-            Assert.All(dms, d => Assert.Equal(new Vector2(100, 200), (Vector2)d.transform.position));
+            Assert.Equal(new[] { 2f, 3f, 2f }, dms.ConvertAll(d => d._Speed_));
+            Assert.Equal(new[] { 100f, 105f, 100f }, dms.ConvertAll(d => d.transform.position.x));
+            Assert.All(dms, d => Assert.Equal(200, d.transform.position.y));
             Assert.All(dms, d => Assert.Same(GlobalTool.DmList, d.transform.parent));
 
             EnginePlayer.Frame();

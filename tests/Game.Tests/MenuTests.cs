@@ -14,6 +14,9 @@ namespace Game.Tests
             var start = Obj("开始");
             float x = start.transform.position.x;
             Wait(1.5f);
+            Assert.Null(Obj("标题").GetComponent<auto_size>());
+            Assert.Equal(new Vector3(360, 640, -999), Obj("背景").transform.position);
+            Assert.Equal(new Color(1, 1, 1, 0.5f), Get<Text>("提示").color);
             Assert.True(start.transform.position.x > x + 100);
             Assert.InRange(Get<Text>("标题").fontSize, 30, 40);
             var colors = new HashSet<Color>();

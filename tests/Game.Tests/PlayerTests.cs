@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>J8, J9 and J13 to J19: the player and the screen around it, in the Game scene.</summary>
+    /// <summary>J8, J9 and J13 to J19: the player and the screen around it, in the Game scene; J20: the screen widgets.</summary>
     public class PlayerTests : Field
     {
         [Fact]
@@ -184,6 +184,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void J14_EachCharacterAndSpeed_BombFiresItsOwnVolley()
+        {
+            foreach (var (careter, slow, volley) in new[] { (Global.Game.Careter.博丽灵梦, false, "灵梦技能弹高速"), (Global.Game.Careter.博丽灵梦, true, "灵梦技能弹低速"),
+                                                           (Global.Game.Careter.比那名居天子, false, "天子技能弹高速"), (Global.Game.Careter.比那名居天子, true, "天子技能弹低速") })
+            {
+                Sandbox(careter);
+                if (slow) Do("tap 高低速");
+                Do("tap 技能");
+                Wait(0.1f);
+                var shot = GameObjectNamed("技能弹").GetComponent<Zidan>();
+                var fired = Obj(volley).GetComponent<ZidanClass>();
+                Assert.Equal((fired.ThisSpeed, fired.DamegeList[0]), (shot.Speed, shot.oldDamege));
+            }
+        }
+
+        [Fact]
         public void J14_AutoBomb_FiresOnAHit()
         {
             Global.Stage.AutoBoob(true);
@@ -347,6 +363,40 @@ namespace Game.Tests
             Do("tap 暂停");
             Wait(0.1f);
             Assert.False(music.isPlaying);
+        }
+
+        [Fact]
+        public void J20_SceneChangeFadesAndSpinsTheLoadingIcon_PagesSlide_FireButtonRemembers_TextEffectRisesAndGoes()
+        {
+            Do("click 设置");
+            Wait(0.3f);
+            Assert.True(Get<Image>("转场幕布").color.a > 0.3f);
+            Assert.Contains("加载图标", Host.Program.Show());
+            Assert.NotEqual(0, Obj("加载图标").transform.rotation.eulerAngles.z);
+            Wait(1.5f);
+            Assert.Equal("Setting", Scene);
+            Assert.True(Get<Image>("转场幕布").color.a < 0.01f);
+            Do("click 知道了", "click 知道了", "click 控件布局");
+            Wait(1.5f);
+            Assert.True(Obj("控件布局页").activeSelf && !Obj("设置主页").activeSelf);
+            Get<if_in>("保存").rad = 2000;
+            Wait(0.05f);
+            Assert.Equal(new Color(1, 0, 0), Get<Image>("保存").color);
+            Do("click 返回主页");
+            Wait(1.5f);
+            Assert.True(Obj("设置主页").activeSelf && !Obj("控件布局页").activeSelf);
+
+            Sandbox();
+            Do("click 开火");
+            Wait(0.05f);
+            Assert.True(Get<Memary_button>("开火").show_Bool);
+            Do("tap 技能");
+            var text = GameObjectNamed("文字特效2(Clone)").transform;
+            float y = text.position.y;
+            Wait(0.5f);
+            Assert.True(text.position.y > y);
+            Wait(5);
+            Assert.True(text == null);
         }
     }
 }

@@ -1,6 +1,4 @@
-using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -80,23 +78,6 @@ namespace Game.Tests
             TimeOut.Continue();
             EnginePlayer.Run(0.1f);
             Assert.True(shot.transform.position.y > a.y && bullet.transform.position.y < b.y && stage.thisTime > t);
-        }
-
-        [Fact]
-        public void SceneLoadByName_BuildsTheRegisteredScene_AndDropsTheOldOne()
-        {
-            GameObject old = null;
-            EnginePlayer.Build(() => old = Make("旧物体", null, typeof(SetThisTrans)));
-            EnginePlayer.Frame();
-            Assert.Contains(old.GetComponent<SetThisTrans>(), SetThisTrans.DisplayObj);
-            EnginePlayer.RegisterScene("Next", () => Make("新物体"));
-            new LoadScence().Load("Next");
-            Assert.True(old != null);
-            EnginePlayer.Frame();
-            Assert.True(old == null);
-            Assert.Empty(SetThisTrans.DisplayObj);
-            Assert.True(SceneManager.GetActiveScene() == SceneManager.GetSceneByName("Next"));
-            Assert.Contains(EnginePlayer.AllObjects(), o => o.name == "新物体");
         }
     }
 

@@ -83,7 +83,7 @@ namespace Game.Tests
             var bomber = Spawn("自爆Easy", new Vector2(360, 1150));
             Wait(2.5f);
             Assert.True(EnginePlayer.AllObjects().Count(o => o.activeInHierarchy && o.GetComponent<Sx>() != null && o.GetComponent<Sx>().Star) >= 2);
-            Assert.True(EnginePlayer.AllObjects().Any(o => o.activeInHierarchy && o.name.StartsWith("偏光头")));
+            Assert.True(Count("偏光体") > 0);
             Assert.True(Count("激光体") > 0);
             Assert.True(Count("小弹") > 0 && Count("限时弹") > 0);
             Assert.True(bomber != null);
@@ -129,7 +129,7 @@ namespace Game.Tests
             Assert.Equal(Dm.Tage.普通, pausing.类型);
             Wait(1.5f);
             Assert.Equal(0, Count("限时弹"));
-            Assert.True(EnginePlayer.AllObjects().Any(o => o.activeInHierarchy && o.name == "折返弹" && o.GetComponent<Dm>()._Flag_ < 0));
+            Assert.Contains(EnginePlayer.AllObjects(), o => o.activeInHierarchy && o.name == "折返弹" && o.GetComponent<Dm>()._Flag_ < 0);
         }
 
         class Near : System.Collections.Generic.IEqualityComparer<Vector2>
@@ -183,6 +183,7 @@ namespace Game.Tests
             hp = body.Hp;
             Do("tap 开火");
             Wait(1);
+            Assert.True(Count("变速弹") > 0);
             Assert.Equal(hp, body.Hp);
             Assert.True(card.GetComponent<Enemy>().Hp < card.GetComponent<Fuka>().ThisHp);
             Do("tap 开火");
@@ -245,6 +246,7 @@ namespace Game.Tests
                 GameObject Kind(int group)
                 {
                     var enemy = Make("妖精" + group, holder.transform, typeof(Enemy), typeof(EnemyShoot));
+                    enemy.GetComponent<Enemy>().Hp = 10;
                     enemy.GetComponent<EnemyShoot>().射击速度 = new[] { 1f };
                     enemy.GetComponent<EnemyShoot>().成功率_100Max = new[] { 100f };
                     return enemy;

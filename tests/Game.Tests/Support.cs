@@ -7,19 +7,40 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Each test starts on an empty scene with a fresh PlayerPrefs file.</summary>
-    public abstract class Fresh
+    /// <summary>
+    /// Each test on a fresh PlayerPrefs file, deleted when it ends, with a seeded Random; a test
+    /// during which a script threw fails.
+    /// </summary>
+    public abstract class Clean : IDisposable
+    {
+        readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+
+        protected Clean()
+        {
+            Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+            UnityEngine.Random.InitState(1);
+            Things.Prefabs.Clear();
+            EnginePlayer.Errors.Clear();
+            global::Stage.Pause = false;
+        }
+
+        public void Dispose()
+        {
+            File.Delete(prefs);
+            Assert.Equal("", string.Join(Environment.NewLine, EnginePlayer.Errors));
+        }
+    }
+
+    /// <summary>Each test starts on an empty scene.</summary>
+    public abstract class Fresh : Clean
     {
         protected Fresh()
         {
-            Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
-            UnityEngine.Random.InitState(1);
             EnginePlayer.RegisterScene("Empty", () => { });
             EnginePlayer.LoadScene("Empty");
             EnginePlayer.Errors.Clear();
-            Things.Prefabs.Clear();
             TimeOut.reset();
-            global::Stage.Pause = Range.close = false;
+            Range.close = false;
         }
 
         /// <summary>A scene-held object with the given components, woken as a scene wakes them once built.</summary>
@@ -37,16 +58,11 @@ namespace Game.Tests
     using System.Linq;
     using Host;
 
-    /// <summary>Each test starts the host as a user would, on a fresh PlayerPrefs file, at the Main scene.</summary>
-    public abstract class Play
+    /// <summary>Each test starts the host as a user would, at the Main scene.</summary>
+    public abstract class Play : Clean
     {
         protected Play()
         {
-            Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
-            UnityEngine.Random.InitState(1);
-            global::Stage.Pause = false;
-            Things.Prefabs.Clear();
-            EnginePlayer.Errors.Clear();
             Application.targetFrameRate = -1;
             Program.Start();
         }
