@@ -299,7 +299,7 @@ namespace Host
             var info = Obj("StageInfor", null, 0, 0, typeof(StageInfor)).GetComponent<StageInfor>();
             var player = MakePlayer(s, c);
             var manager = MakeWindows(managerObject.GetComponent<gameing_button_menager>(), s, c, player);
-            MakeEnemyPanel(s, kit);
+            MakeEnemyPanel(s);
             MakeTalk(s);
 
             info.self = player;
@@ -514,7 +514,7 @@ namespace Host
             return info;
         }
 
-        static void MakeEnemyPanel(Common s, Kit kit)
+        static void MakeEnemyPanel(Common s)
         {
             var panel = Obj("Enemy数量", s.ui, 0, 0, typeof(Enemy数量), typeof(BoxCollider2D));
             panel.layer = Layers.版面;

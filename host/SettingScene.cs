@@ -66,7 +66,7 @@ namespace Host
         }
 
         /// <summary>A slider handle: the bar object with the drag script, the knob as its Button child.</summary>
-        static T Handle<T>(string name, Transform parent, float x, float y, bool vertical = false) where T : MonoBehaviour
+        static T Handle<T>(string name, Transform parent, float x, float y) where T : MonoBehaviour
         {
             var bar = Img(name, parent, x, y, 1, 1, new Color(1, 1, 1, 0.3f), "滑条").gameObject;
             bar.transform.localScale = new Vector3(200, 200, 1);
@@ -153,8 +153,8 @@ namespace Host
 
             // The play-area page: fit, swap, full screen, size and position handles.
             var range = s.range;
-            range.size = Handle<Drag_button_Y>("版面大小", area, -150, 0, true);
-            range.pos = Handle<Drag_button_Y>("版面位置", area, 150, 0, true);
+            range.size = Handle<Drag_button_Y>("版面大小", area, -150, 0);
+            range.pos = Handle<Drag_button_Y>("版面位置", area, 150, 0);
             Btn("适配", area, -200, -300, 160, 80, range.SetGreatLoacte, "适配");
             Btn("横竖切换", area, 0, -300, 160, 80, range.SetHVTurn, "横竖切换");
             Btn("全屏", area, 200, -300, 160, 80, () => range.SetFullScreen(true), "全屏");

@@ -19,12 +19,10 @@ public class Fuka : MonoBehaviour
     public bool isSelfdm;
     public float ShootRadius;
     public float RadiusPlus;
-    GameObject boos;
     float beginShoot;
 
     public void begin(GameObject boss, Vector3 pos)
     {
-        boos = boss;
         transform.position = pos;
         thistime = 0;
         Do = true;

@@ -86,8 +86,7 @@ namespace UnityEngine.UI
 
     public class Selectable : MonoBehaviour
     {
-        Image targetImage;
-        public Image image { get => targetImage ?? GetComponent<Image>(); set => targetImage = value; }
+        public Image image => GetComponent<Image>();
     }
 
     public class Button : Selectable

@@ -52,7 +52,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
-        public GameObject() : this("New Game Object") { }
         /// <summary>A RectTransform among the types takes the transform's place, as for UI objects.</summary>
         public GameObject(string name, params Type[] types)
         {
@@ -136,18 +135,8 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool isEnabled = true;
-        public bool enabled
-        {
-            get => isEnabled;
-            set
-            {
-                bool was = isEnabled;
-                isEnabled = value;
-                if (!was && value && this is MonoBehaviour m && m.awoken && owner.activeInHierarchy) EnginePlayer.Send(m, "OnEnable");
-            }
-        }
-        internal bool Live => isEnabled && !destroyed && owner.activeInHierarchy;
+        public bool enabled => true;
+        internal bool Live => !destroyed && owner.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -239,7 +228,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)]
-    public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+    public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 

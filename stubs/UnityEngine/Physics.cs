@@ -90,31 +90,13 @@ namespace UnityEngine
                 Vector2 d = ca.Center - cb.Center;
                 return d.x * d.x + d.y * d.y <= r * r;
             }
-            if (a is BoxCollider2D && b is CircleCollider2D) (a, b) = (b, a);
-            if (a is CircleCollider2D c && b is BoxCollider2D box)
-            {
-                Vector2 local = Transform.Rotate(c.Center - box.Center, -box.Angle), h = box.HalfSize;
-                float dx = Math.Max(Math.Abs(local.x) - h.x, 0), dy = Math.Max(Math.Abs(local.y) - h.y, 0);
-                return dx * dx + dy * dy <= c.WorldRadius * c.WorldRadius;
-            }
-            var x = (BoxCollider2D)a;
-            var y = (BoxCollider2D)b;
-            return Separated(x, y) == false && Separated(y, x) == false;
-        }
-
-        /// <summary>Whether one of a's axes separates the two boxes.</summary>
-        static bool Separated(BoxCollider2D a, BoxCollider2D b)
-        {
-            Vector2 d = b.Center - a.Center, ha = a.HalfSize, hb = b.HalfSize;
-            for (int axis = 0; axis < 2; axis++)
-            {
-                Vector2 n = Transform.Rotate(axis == 0 ? new Vector2(1, 0) : new Vector2(0, 1), a.Angle);
-                Vector2 bx = Transform.Rotate(new Vector2(hb.x, 0), b.Angle), by = Transform.Rotate(new Vector2(0, hb.y), b.Angle);
-                float reachB = Math.Abs(bx.x * n.x + bx.y * n.y) + Math.Abs(by.x * n.x + by.y * n.y);
-                float reachA = axis == 0 ? ha.x : ha.y;
-                if (Math.Abs(d.x * n.x + d.y * n.y) > reachA + reachB) return true;
-            }
-            return false;
+            // A circle and a box; no two boxes meet in this game.
+            if (a is BoxCollider2D) (a, b) = (b, a);
+            var c = (CircleCollider2D)a;
+            var box = (BoxCollider2D)b;
+            Vector2 local = Transform.Rotate(c.Center - box.Center, -box.Angle), h = box.HalfSize;
+            float dx = Math.Max(Math.Abs(local.x) - h.x, 0), dy = Math.Max(Math.Abs(local.y) - h.y, 0);
+            return dx * dx + dy * dy <= c.WorldRadius * c.WorldRadius;
         }
     }
 }

@@ -248,7 +248,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; } = 1f / 60;
-        public static float fixedDeltaTime { get; set; } = 0.01f;
+        public static float fixedDeltaTime { get; } = 0.01f;
         public static float time { get; internal set; }
         public static float realtimeSinceStartup => (float)frameTime;
         internal static double fixedTime, frameTime;
@@ -271,7 +271,7 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    public enum KeyCode { None = 0, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+    public enum KeyCode { UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
 
     public static class Input
     {
