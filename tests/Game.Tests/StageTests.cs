@@ -243,6 +243,8 @@ namespace Game.Tests
                 Make("GlobalTool", null, typeof(GlobalTool)).GetComponent<GlobalTool>()._EnemyList = Make("EnemyList").transform;
                 var holder = Make("prefabs");
                 holder.SetActive(false);
+                // The enemy panel, held still, that enemies leave as they go.
+                Enemy数量.Object = Make("Enemy数量", holder.transform, typeof(Enemy数量)).GetComponent<Enemy数量>();
                 GameObject Kind(int group)
                 {
                     var enemy = Make("妖精" + group, holder.transform, typeof(Enemy), typeof(EnemyShoot));

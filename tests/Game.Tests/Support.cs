@@ -8,8 +8,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Each test on a fresh PlayerPrefs file, deleted when it ends, with a seeded Random; a test
-    /// during which a script threw fails.
+    /// Each test on a fresh PlayerPrefs file, deleted when it ends, with a seeded Random; its scene
+    /// is dropped when it ends, and a test during which a script threw fails.
     /// </summary>
     public abstract class Clean : IDisposable
     {
@@ -22,10 +22,12 @@ namespace Game.Tests
             Things.Prefabs.Clear();
             EnginePlayer.Errors.Clear();
             global::Stage.Pause = false;
+            EnginePlayer.RegisterScene("Empty", () => { });
         }
 
         public void Dispose()
         {
+            EnginePlayer.LoadScene("Empty");
             File.Delete(prefs);
             Assert.Equal("", string.Join(Environment.NewLine, EnginePlayer.Errors));
         }
@@ -36,9 +38,6 @@ namespace Game.Tests
     {
         protected Fresh()
         {
-            EnginePlayer.RegisterScene("Empty", () => { });
-            EnginePlayer.LoadScene("Empty");
-            EnginePlayer.Errors.Clear();
             TimeOut.reset();
             Range.close = false;
         }
