@@ -92,7 +92,6 @@ namespace Host
             var go = UI("GameRange", s.ui, 0, 0, 720, 1280, typeof(GameRange));
             var range = go.GetComponent<GameRange>();
             range.MainCanvas = s.canvas;
-            range.range = new Vector2(720, 1280);
             range.rangeObj = Obj("Range", s.ui, 0, 0, typeof(Range)).GetComponent<Range>();
             range.rangeObj.canvas = range;
             var black = new Color(0, 0, 0, 1);

@@ -221,16 +221,14 @@ public static class Safety
     }
     public static bool Recopy(Vector3 mytemp, ref Vector3 someUsafty)
     {
-        // Assigns only to the local copy of mytemp, so the caller sees nothing change; both Recopy
-        // overloads just report success.
-        mytemp = someUsafty;
+        someUsafty = mytemp;
         return true;
     }
     public static bool Recopy(Color mytemp, ref Color someUsafty)
     {
         if (someUsafty != new Color())
         {
-            mytemp = someUsafty;
+            someUsafty = mytemp;
             return true;
         }
         return false;

@@ -69,15 +69,16 @@ public static GameRange obj;
 	}
 
 	/// <summary>
-	/// A missing saved layout or one that fails the ratio test is rebuilt before ReadRange runs.
-	/// ReadRange then loads whatever SaveRange last wrote, so a bad layout never reaches the
-	/// screen.
+	/// A missing saved layout is built first; the saved layout is then read and, if it fails the
+	/// ratio test, rebuilt. ReadRange then loads whatever SaveRange last wrote, so a bad layout
+	/// never reaches the screen.
 	/// </summary>
 	public	void Init(){
 		inited = true;
 		if (Setting.InitRange.Item == false) {
 			SetGreatLoacte ();
 		}
+		ReadRange ();
 		if (TestRange () == false) {
 			SetGreatLoacte ();
 		}

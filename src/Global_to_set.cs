@@ -64,8 +64,7 @@ public class Global_to_set : MonoBehaviour
         方向键.transform.position = 摇杆.transform.position;
 
         摇杆.transform.localScale = new Vector3(60, 60, 1);
-        // Still taken from the saved stick size, not from the 60 set just above.
-        方向键.transform.localScale = Global.Setting.YaoGan大小 / 60;
+        方向键.transform.localScale = 摇杆.transform.localScale / 60;
         摇杆内部.transform.localScale = new Vector3(0.26f, 0.26f, 1);
 
         摇杆.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);

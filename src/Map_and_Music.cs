@@ -96,6 +96,7 @@ public class Map_and_Music : MonoBehaviour
             {
                 change = false;
                 PlayingMusic = changeto;
+                GetComponent<AudioSource>().Stop();
                 if (changeto != null)
                 {
                     // PlayOneShot plays the clip once, so it does not loop on its own.

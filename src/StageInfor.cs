@@ -152,11 +152,9 @@ public class StageInfor : MonoBehaviour
         _shootin = PlayerPrefs.GetInt("g3");
         _ShootIn_Shoot = new Vector2(_shootin, _allshoot);
 
-        // This vector is built before _allput and _putin are reloaded below, so it shows the
-        // values from the previous pass.
-        _PutIn_Allput = new Vector2(_putin, _allput);
         _allput = PlayerPrefs.GetInt("g4");
         _putin = PlayerPrefs.GetInt("g5");
+        _PutIn_Allput = new Vector2(_putin, _allput);
         _miss = PlayerPrefs.GetInt("g6");
 
         _NowMap = PlayerPrefs.GetInt("g11");

@@ -90,17 +90,18 @@ public class TalkManager : MonoBehaviour
             case Taget.leftSays:
                 LeftSay = true;
                 RightSay = false;
+                hide = false;
                 left.sprite = player_enemy;
                 break;
             case Taget.rightSays:
                 LeftSay = false;
                 RightSay = true;
+                hide = false;
                 right.sprite = player_enemy;
                 break;
             case Taget.nobodySays:
                 left.sprite = null;
                 right.sprite = null;
-                // hide is never cleared here, so portraits stay hidden after a narrator line.
                 hide = true;
                 break;
         }

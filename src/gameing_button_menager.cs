@@ -219,7 +219,8 @@ public class gameing_button_menager : MonoBehaviour
         if (Nowtaget != Taget.游戏中) return;
         ChangeTaget(Taget.疮痍中);
         剩余机会text.things = string.Format("还有{0}次机会", Global.Game.机会);
-        // With no chances left, the continue button is hidden; it is never shown again here.
+        // With no chances left, the continue button is hidden; with chances it shows again.
+        继续按钮.gameObject.SetActive(true);
         if (Global.Game.机会 == 0)
         {
             继续按钮.gameObject.SetActive(false);

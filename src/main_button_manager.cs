@@ -98,10 +98,9 @@ public class main_button_manager : MonoBehaviour {
                 }
             }
         }
-        // Exact float equality means this branch only fires when thistimes lands on a multiple of
-        // 10 exactly; the increment afterwards moves it off that value, but thistimes is
-        // recomputed on the next tick anyway.
-        if(thistimes>=1f && (thistimes%10f)==0) {
+        // Fires on the one fixed step that starts each 10 s; thistimes is recomputed on the next
+        // tick anyway.
+        if(thistimes>=1f && (thistimes%10f) < Global.Stemptime) {
             if(UnityEngine.Random.Range(0, 100) > 50) {
                 left = true;
                 right = false;

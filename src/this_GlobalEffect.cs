@@ -204,6 +204,7 @@ public class this_GlobalEffect : MonoBehaviour
             imagelist[i].rectTransform.sizeDelta =Star_oldwidandhei[i];
             imagelist[i].color = new Color(imagelist[i].color.r, imagelist[i].color.g, imagelist[i].color.b, Star_oldcolor[i]);
         }
+        gameObject.transform.rotation = new Quaternion { eulerAngles = new Vector3(0, 0, Star_oldradius) };
 
     }
     void Init_end()
@@ -214,13 +215,15 @@ public class this_GlobalEffect : MonoBehaviour
             imagelist[i].rectTransform.sizeDelta = End_oldwidandhei[i];
             imagelist[i].color = new Color(imagelist[i].color.r, imagelist[i].color.g, imagelist[i].color.b, End_oldcolor[i]);
         } 
+        gameObject.transform.rotation = new Quaternion { eulerAngles = new Vector3(0, 0, End_oldradius) };
     }
     /// <summary>
-    /// Forces a close from the fully open time.
+    /// Forces a close from the fully open time, cancelling an open still running.
     /// </summary>
     public void Replay_End()
     {
         thistime = stoptime;
+        begin = begining = false;
         end = true;
     }
     /// <summary>

@@ -74,7 +74,8 @@ public class this_TextEffect : MonoBehaviour
     }
     void FixedUpdate()
     {
-        // Runs one step every UpdateTimes_S seconds; in between the countdown only ticks down.
+        // Runs one step every UpdateTimes_S seconds; in between the countdown ticks down, and the
+        // effect's age too while the game runs.
         if (TimeOut.run && time <= 0)
         {
             time = UpdateTimes_S;
@@ -147,6 +148,7 @@ public class this_TextEffect : MonoBehaviour
         else
         {
             time -= Global.Stemptime;
+            if (TimeOut.run) thisTime += Global.Stemptime;
         }
         // Once alpha is at or below zero the text removes itself, so an end colour delta with
         // negative alpha ends the effect.

@@ -35,8 +35,14 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void Pause() => isPlaying = false;
-        /// <summary>A one-off sound over the clip: nothing is heard here.</summary>
-        public void PlayOneShot(AudioClip clip) { }
+        /// <summary>One-off sounds over the clip; blank clips have no length, so each sounds until Stop.</summary>
+        public readonly System.Collections.Generic.List<AudioClip> oneShots = new System.Collections.Generic.List<AudioClip>();
+        public void PlayOneShot(AudioClip clip) => oneShots.Add(clip);
+        public void Stop()
+        {
+            isPlaying = false;
+            oneShots.Clear();
+        }
     }
 }
 

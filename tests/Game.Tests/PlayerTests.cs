@@ -150,6 +150,13 @@ namespace Game.Tests
             self.SelfTest.SelfDuce();
             Wait(0.1f);
             Assert.False(Obj("满疮继续").activeSelf);
+            Do("tap 满疮重开");
+            Wait(2.5f);
+            self.Hp = 0;
+            self.SelfTest.SelfDuce();
+            Wait(0.1f);
+            Assert.Equal("还有3次机会", Get<Text>("剩余机会").text);
+            Assert.True(Obj("满疮继续").activeSelf);
         }
 
         [Fact]
@@ -308,6 +315,13 @@ namespace Game.Tests
             Assert.Equal((Vector2)Self.This.transform.position, (Vector2)bubble.transform.position);
             Wait(5);
             Assert.True(bubble == null);
+
+            TalkManager.thisobj.Say("旁白", TalkManager.Taget.nobodySays, null);
+            Wait(0.1f);
+            Assert.False(Obj("左立绘").activeSelf);
+            TalkManager.thisobj.Say("再来", TalkManager.Taget.leftSays, null);
+            Wait(0.1f);
+            Assert.True(Obj("左立绘").activeSelf && Obj("右立绘").activeSelf);
         }
 
         [Fact]
@@ -363,6 +377,14 @@ namespace Game.Tests
             Do("tap 暂停");
             Wait(0.1f);
             Assert.False(music.isPlaying);
+
+            Do("tap 继续");
+            var songs = Get<Map_and_Music>("Map_and_Music");
+            songs.BeginMusic(1);
+            Wait(1);
+            songs.BeginMusic(2);
+            Wait(1);
+            Assert.Equal(new[] { songs.Music[2] }, songs.GetComponent<AudioSource>().oneShots);
         }
 
         [Fact]
@@ -385,6 +407,22 @@ namespace Game.Tests
             Do("click 返回主页");
             Wait(1.5f);
             Assert.True(Obj("设置主页").activeSelf && !Obj("控件布局页").activeSelf);
+            var curtain = Get<this_GlobalEffect>("PauseEffect");
+            curtain.thisRadiusDuce = 1;
+            var opened = new float[2];
+            var closed = new float[2];
+            for (int i = 0; i < 2; i++)
+            {
+                curtain.Replay_Star();
+                Wait(0.2f + 0.1f * i);
+                opened[i] = curtain.transform.rotation.eulerAngles.z;
+                curtain.Replay_End();
+                Wait(1);
+                Assert.True(Get<Image>("转场幕布").color.a < 0.01f);
+                closed[i] = curtain.transform.rotation.eulerAngles.z;
+            }
+            Assert.InRange(opened[1] - opened[0], 9, 11);
+            Assert.Equal(closed[0], closed[1], 2);
 
             Sandbox();
             Do("click 开火");
