@@ -42,6 +42,10 @@ public class Dm : MonoBehaviour
         BaseFlag = Base.GetComponent<Dm>().BaseFlag;
         SelfDm = Base.GetComponent<Dm>().SelfDm;
         RotationDisplay = Base.GetComponent<Dm>().RotationDisplay;
+        EffectUse = Base.GetComponent<Dm>().EffectUse;
+        // Placed relative to father first to get the world position, then moved under DmList.
+        transform.SetParent(father.transform);
+        transform.localPosition = new Vector2(Lpos.x, Lpos.y);
         if (SelfDm)
         {
             GetComponent<Dm>()._Flag_ = Rad.Vector(transform.position, Self.postation);
@@ -53,18 +57,11 @@ public class Dm : MonoBehaviour
         // Subscribes for the global clear; Destery unsubscribes, so each live bullet holds exactly
         // one handler.
         GlobalDestery += Globaldestery;
-        // Placed relative to father first to get the world position, then moved under DmList.
-        transform.SetParent(father.transform);
-        transform.localPosition = new Vector2(Lpos.x, Lpos.y);
         // Bullets that are spawned while clearing, hidden or out of range are pooled at once;
-        // during a clear they also drop pickups.
+        // during a clear Destery also drops their pickups.
         if (Range.close || Range.Dmhide || Range.DmClear || Is.OutofrangeDm(transform.position))
         {
             Destery();
-            if (Range.DmClear)
-            {
-                Effect.Pick_Greads_EasyGet(transform.position, 0, 10);
-            }
             return;
         }
         if (RotationDisplay)

@@ -54,9 +54,8 @@ public class EnemyShoot : MonoBehaviour
         if (beginShoot <= 0)
         {
             beginShoot = 射击速度[DiffcultTage];
-            // Range(0,100) gives 0..99 with "<=", so a rate of 100 always fires and 0 fires about
-            // 1% of the time.
-            if (Random.Range(0, 100) <= 成功率_100Max[DiffcultTage])
+            // Range(0,100) gives 0..99 with "<", so a rate of 100 always fires and 0 never does.
+            if (Random.Range(0, 100) < 成功率_100Max[DiffcultTage])
             {
                 if (isSelfdm)
                 {

@@ -96,8 +96,8 @@ public class Enemy数量 : MonoBehaviour
             // 阶段HP holds each phase's end point as a fraction of OldHp. Example: OldHp 1000 with
             // 阶段HP {0.6, 0.3} in phase 1: current 400 HP gives 400−300=100 out of
             // 1000−300−400=300, a bar one third full.
-            现阶段血量 = BoosEnemy.GetComponent<Enemy>().Hp - BoosEnemy.GetComponent<Enemy>().OldHp * BoosEnemy.GetComponent<Boos>().阶段HP[BoosEnemy.GetComponent<Boos>().now当前阶段];
-            现阶段总血量 = BoosEnemy.GetComponent<Enemy>().OldHp - BoosEnemy.GetComponent<Enemy>().OldHp * BoosEnemy.GetComponent<Boos>().阶段HP[BoosEnemy.GetComponent<Boos>().now当前阶段] - (BoosEnemy.GetComponent<Boos>().now当前阶段 - 1 >= 0 ? BoosEnemy.GetComponent<Enemy>().OldHp * (1 - BoosEnemy.GetComponent<Boos>().阶段HP[BoosEnemy.GetComponent<Boos>().now当前阶段 - 1]) : 0);
+            现阶段血量 = BoosEnemy.GetComponent<Enemy>().Hp - BoosEnemy.GetComponent<Enemy>().OldHp * (BoosEnemy.GetComponent<Boos>().now当前阶段 < BoosEnemy.GetComponent<Boos>().阶段HP.Length ? BoosEnemy.GetComponent<Boos>().阶段HP[BoosEnemy.GetComponent<Boos>().now当前阶段] : 0);
+            现阶段总血量 = BoosEnemy.GetComponent<Enemy>().OldHp - BoosEnemy.GetComponent<Enemy>().OldHp * (BoosEnemy.GetComponent<Boos>().now当前阶段 < BoosEnemy.GetComponent<Boos>().阶段HP.Length ? BoosEnemy.GetComponent<Boos>().阶段HP[BoosEnemy.GetComponent<Boos>().now当前阶段] : 0) - (BoosEnemy.GetComponent<Boos>().now当前阶段 - 1 >= 0 ? BoosEnemy.GetComponent<Enemy>().OldHp * (1 - BoosEnemy.GetComponent<Boos>().阶段HP[BoosEnemy.GetComponent<Boos>().now当前阶段 - 1]) : 0);
             wid = OldWidth * (现阶段血量 / 现阶段总血量);
             Enemy血条.localPosition = new Vector3(left + wid * 0.5f, Enemy血条.localPosition.y, Enemy血条.localPosition.z);
             // When no phases remain the bar is drawn at double height, 20 instead of 10.

@@ -90,8 +90,8 @@ public class StageStar : MonoBehaviour
     }
     public void Update()
     {
-        // Checks End about every 0.3 s instead of every frame; End throws if NowStage is null.
-        if (Time.time % 0.3f <= Global.Updatetime&& End())
+        // Checks End about every 0.3 s instead of every frame, once a stage has started.
+        if (NowStage != null && Time.time % 0.3f <= Global.Updatetime&& End())
         {
             gameing_button_menager.Object.结算();
         }

@@ -66,7 +66,7 @@ public class Sx : MonoBehaviour
         }
         if (touchleftback)
         {
-            FlagChange_low(-15, 180);
+            FlagChange_low(15, 180);
             touchleftback = false;
         }
         if (touchrightback)
@@ -150,7 +150,7 @@ public class Sx : MonoBehaviour
         {
             Flag -= 360;
         }
-        else if (Flag < 360)
+        else if (Flag < 0)
         {
             Flag += 360;
         }
@@ -351,9 +351,17 @@ public class Sx : MonoBehaviour
 
     public void GotoPlayer()
     {
-        // The sign of the target angle picks the turn direction; the cap is its magnitude,
-        // accelerating at 4 times Speed.
-        float target = Rad.Vector(transform.position, Self.postation);
+        // The sign of the turn from Flag to the player's angle picks the direction; the cap is its
+        // magnitude, accelerating at 4 times Speed.
+        float target = Rad.Vector(transform.position, Self.postation) - Flag;
+        while (target > 180)
+        {
+            target -= 360;
+        }
+        while (target < -180)
+        {
+            target += 360;
+        }
         if (target < 0)
         {
             FlagChange_low(-Speed * 4 ,-target);

@@ -47,6 +47,7 @@ public class Zidan : MonoBehaviour
     {
         gameObject.layer = 9;
         begintime = TimeOut.Time;
+        ThisTime = 0;
         Changeed = false;
         oldscal = scal;
         oldDamege = damege;

@@ -24,6 +24,9 @@ namespace Game.Tests
                 holder.SetActive(false);
                 prefab = Make("Shot", holder.transform, typeof(SpriteRenderer), typeof(Zidan));
                 prefab.GetComponent<SpriteRenderer>().color = new Color(1, 0, 0, 1);
+                prefab.GetComponent<Zidan>().selfChange = true;
+                prefab.GetComponent<Zidan>().ChangeTime = 0.5f;
+                Make("TimeOut", null, typeof(TimeOut));
             });
             GameRange.BexScals = new Vector2(1, 1);
             Range.Zd_Xmin = Range.Zd_Ymin = -5000; Range.Zd_Xmax = Range.Zd_Ymax = 5000;
@@ -36,6 +39,8 @@ namespace Game.Tests
             EnginePlayer.Frame();
             Assert.True(shot.transform.position.y > 100);
             Assert.Equal(100, shot.transform.position.x, 3);
+            EnginePlayer.Run(0.6f);
+            Assert.True(shot.GetComponent<Zidan>().Changeed);
 
             Things.Save(shot);
             Assert.False(shot.activeSelf);
@@ -44,6 +49,10 @@ namespace Game.Tests
             EnginePlayer.Frame();
             Assert.Equal(y, shot.transform.position.y);
             Assert.Equal(0, prefab.transform.position.y);
+            Assert.Same(shot, Things.Get(prefab));
+            shot.GetComponent<Zidan>().Init(null, new Vector3(100, 100, 0), Vector3.one, 5, 10, 90);
+            EnginePlayer.Frame();
+            Assert.False(shot.GetComponent<Zidan>().Changeed);
         }
 
         [Fact]

@@ -132,6 +132,50 @@ namespace Game.Tests
             Assert.Contains(EnginePlayer.AllObjects(), o => o.activeInHierarchy && o.name == "折返弹" && o.GetComponent<Dm>()._Flag_ < 0);
         }
 
+        [Fact]
+        public void J11_AimedBulletsAimFromWhereTheyStart_AClearDropsOneItemABullet_LaserTurnsFromItsHeading()
+        {
+            Sandbox().SelfTest.Help(999);
+            Obj("变速弹").GetComponent<Dm>().SelfDm = true;
+            System.Collections.Generic.List<Dm> Aimed() => EnginePlayer.AllObjects()
+                .Where(o => o.activeInHierarchy && o.name == "变速弹").Select(o => o.GetComponent<Dm>()).ToList();
+            foreach (var from in new[] { new Vector2(100, 1000), new Vector2(600, 900) })
+            {
+                Fire("自机狙", from, 0);
+                Assert.NotEmpty(Aimed());
+                Assert.All(Aimed(), d => Assert.Equal(Rad.Vector(d.transform.position, Self.postation), d._Flag_, 2));
+                Range.ClearDm_GetGread(0.2f);
+                Wait(0.05f);
+                Assert.Empty(Aimed());
+                int items = Count("点数");
+                Fire("扇弹", new Vector2(360, 900), 0);
+                Assert.Equal(items + 5, Count("点数"));
+                Wait(0.5f);
+            }
+
+            Fire("激光", new Vector2(200, 1000), 0);
+            var head = EnginePlayer.AllObjects().Select(o => o.GetComponent<Sx>()).First(s => s != null && s.Star);
+            head.ticked = new bool[head.ticked.Length].Select(_ => true).ToArray();
+            head.Flag = 90;
+            float aim = Rad.Vector(head.transform.position, Self.postation);
+            head.GotoPlayer();
+            head.Speed = 0;
+            Assert.True(Until(() => !head.转换, 10));
+            Assert.True((To.TranslateRotation2(head.Flag) - To.TranslateRotation2(aim)).magnitude < 0.2f);
+        }
+
+        [Fact]
+        public void J12_BossWithOnePhase_ShowsItsHpOnTheLastPhaseBar()
+        {
+            var boss = BossOf(Global.Stage.Diffcult.Easy, "Easy");
+            boss.阶段HP = new float[0];
+            Assert.True(Until(() => !boss.无敌, 5));
+            var body = boss.GetComponent<Enemy>();
+            body.Hp = body.OldHp / 2;
+            Wait(0.2f);
+            Assert.Equal(new Vector2(400 * body.Hp / body.OldHp, 20), Enemy数量.Object.Enemy血条.sizeDelta, new Near(5));
+        }
+
         class Near : System.Collections.Generic.IEqualityComparer<Vector2>
         {
             readonly float d;
