@@ -378,7 +378,6 @@ namespace Game.Tests
             Wait(0.1f);
             Assert.False(music.isPlaying);
 
-            Do("tap 继续");
             var songs = Get<Map_and_Music>("Map_and_Music");
             songs.BeginMusic(1);
             Wait(1);

@@ -155,7 +155,7 @@ namespace Game.Tests
 
             Fire("激光", new Vector2(200, 1000), 0);
             var head = EnginePlayer.AllObjects().Select(o => o.GetComponent<Sx>()).First(s => s != null && s.Star);
-            head.ticked = new bool[head.ticked.Length].Select(_ => true).ToArray();
+            System.Array.Fill(head.ticked, true);
             head.Flag = 90;
             float aim = Rad.Vector(head.transform.position, Self.postation);
             head.GotoPlayer();
