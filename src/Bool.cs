@@ -579,7 +579,7 @@ public static class RandomRange
    public static Vector2 Vector2_(Vector2 vector) {
         if (vector == new Vector2())
         {
-            return (Vector2)new Vector3();
+            return new Vector2();
         }
        // x and y take separate scales, Global.BexX and Global.BexY.
        return new Vector2(UnityEngine.Random.Range(-vector.x, vector.x)* Global.BexX, UnityEngine.Random.Range(-vector.y, vector.y) * Global.BexY);

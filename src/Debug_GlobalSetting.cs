@@ -19,8 +19,7 @@ public class Debug_GlobalSetting : MonoBehaviour
 
     void Update()
     {
-        // The cast implies gamespeed is stored in another numeric type.
-        GameSpeed = (float)Global.Game.gamespeed;
+        GameSpeed = Global.Game.gamespeed;
         YaoGan坐标 = Global.Setting.YaoGan坐标;
         YaoGan大小 = Global.Setting.YaoGan大小;
         YaoGan内部大小 = Global.Setting.YaoGan内部大小;

@@ -87,9 +87,7 @@ public static GameRange obj;
 		// Puts the player at a fixed relative point of the play area. This has to come after
 		// ReadRange so that the range is already current.
 		if(Self.This!=null){
-			Vector2 newPos = Range.InRange ( 0.5f, 0.2f);
-			Self.This.GetComponent<Self>().self.gameObject.transform.position = 
-				new Vector3(newPos.x  ,newPos.y  ,Global.ZjZ);
+			Self.This.GetComponent<Self>().self.gameObject.transform.position = Range.InRange ( 0.5f, 0.2f, Global.ZjZ);
 		}
 	}
 

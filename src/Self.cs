@@ -233,7 +233,7 @@ public class Self : MonoBehaviour
             defult.GetComponent<this_effect>().Init();
             defult.transform.position = transform.position;
         
-            (self as SelfInfor).gameObject.transform.position = Range.InRange(0.5f, 0.1f, ZjZ);
+            self.gameObject.transform.position = Range.InRange(0.5f, 0.1f, ZjZ);
         // Four drops of (Power+1)/8+1 each; for example Power 63 gives 9 per drop, then Power
         // becomes 32.
         Effect.Pick_Power(InRange(0.45f, 0.4f, PicZ), 0, (self.Power + 1) / 8 + 1);

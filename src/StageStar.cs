@@ -66,8 +66,7 @@ public class StageStar : MonoBehaviour
             NowStage.GetComponent<StageClass>().Init();
             NowStage.GetComponent<StageClass>().Begin(Global.Game.Stage面数);
             // Places the player at a fixed fraction of the play area before the map is loaded.
-            Vector2 vector2 = Range.InRange(0.5f, 0.2f);
-            Self.This.GetComponent<Self>().self.gameObject.transform.position = new Vector3(vector2.x, vector2.y, Global.ZjZ);
+            Self.This.GetComponent<Self>().self.gameObject.transform.position = Range.InRange(0.5f, 0.2f, Global.ZjZ);
 
 
             // Preloads the map for the saved wave number so the restored wave opens on the right

@@ -138,26 +138,26 @@ public class Summons : MonoBehaviour
                     // are read; otherwise one entry per enemy is required.
                     if (summons[i].随机取值)
                     {
-                        from = (Vector3)(Range.InRange(summons[i].from[0])+ RandomRange.Vector2_(summons[i].from[1]));
+                        from = Range.InRange(summons[i].from[0])+ RandomRange.Vector2_(summons[i].from[1]);
 
                         if (summons[i].Goto.Length == 0)
                         {
                             // With no Goto given, the random target comes from Range.OfRange of
                             // the spawn point.
-                            back = (Vector3)Range.OfRange(from);
+                            back = Range.OfRange(from);
                         }
                         else
                         {
-                            back = (Vector3)(summons[i].Goto[0]+ RandomRange.Vector2_(summons[i].Goto[1]));
+                            back = summons[i].Goto[0]+ RandomRange.Vector2_(summons[i].Goto[1]);
 
                         }
                     }
                     else
                     {
-                        from = (Vector3)Range.InRange(summons[i].from[summons[i]._yetcount_]);
+                        from = Range.InRange(summons[i].from[summons[i]._yetcount_]);
                         if (temp.GetComponent<Move_at>() != null)
                         {
-                            back = (Vector2)summons[i].Goto[summons[i]._yetcount_];
+                            back = summons[i].Goto[summons[i]._yetcount_];
                         }
                         else
                         {

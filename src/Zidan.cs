@@ -114,9 +114,7 @@ public class Zidan : MonoBehaviour
             * Fix
             * Global.FixeUpdate);
 
-        Quaternion quaternion = new Quaternion();
-        quaternion.eulerAngles = To.Rotation(Radius);
-        transform.rotation = quaternion;
+        transform.rotation = new Quaternion { eulerAngles = To.Rotation(Radius) };
     }
 
     public void Change()

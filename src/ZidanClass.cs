@@ -35,20 +35,20 @@ public class ZidanClass : MonoBehaviour
         if (Aplaite)
         {
             Aplaite = false;
-            DamegeList = new float[(int)总数];
+            DamegeList = new float[总数];
 
-            poslist = new Vector2[(int)总数];
-            posrandom = new Vector2[(int)总数];
+            poslist = new Vector2[总数];
+            posrandom = new Vector2[总数];
 
-            DmChange = new GameObject[(int)总数];
+            DmChange = new GameObject[总数];
 
-            radiuslist = new float[(int)总数];
-            radiusrandom = new float[(int)总数];
+            radiuslist = new float[总数];
+            radiusrandom = new float[总数];
 
-            speedlist = new float[(int)总数];
-            speedrandom = new float[(int)总数];
+            speedlist = new float[总数];
+            speedrandom = new float[总数];
 
-            Czidan_ScalRandom = new Vector2[(int)总数];
+            Czidan_ScalRandom = new Vector2[总数];
         }
     }
     public void Init(float Demege补正 ,Vector3 Postion)

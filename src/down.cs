@@ -13,7 +13,7 @@ public class down : MonoBehaviour
         {
             // The step is per frame, not scaled by time, so speed depends on frame rate.
             transform.position -= new Vector3(0, 8, 0);
-            if (transform.localScale.x > new Vector3(16, 16, 0).x)
+            if (transform.localScale.x > 16)
             {
                 transform.localScale -= new Vector3(.15f, .15f, 0);
             }

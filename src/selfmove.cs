@@ -75,7 +75,7 @@ public class selfmove : MonoBehaviour
                 // is zero, so no move happens and the plain sprite is shown.
                 if (oldtouch != Vector2.zero && Input.touches.Length != 0)
                 {
-                    增加距离 = new Vector3(Input.touches[0].position.x, Input.touches[0].position.y, 0) - new Vector3(oldtouch.x, oldtouch.y);
+                    增加距离 = Input.touches[0].position - oldtouch;
                     角度 = Rad.Vector(oldtouch, Input.touches[0].position);
                     移动角度转换 = To.TranslateRotation2_fast(角度);
                     // Per-axis cap is the drag direction times the high speed, so a fast swipe
