@@ -1,6 +1,4 @@
 using UnityEngine;
-using M = GlobalTool;
-using M1 = Dm;
 /// <summary>
 /// If activeIn is not -1, holds the bullet paused until that time, then restores the template type
 /// and removes itself. Otherwise it pauses between PauseBeginTime and PauseBeginTime + Pausetime.
@@ -16,7 +14,7 @@ public class Dm_pause : MonoBehaviour
         {
             if (activeIn > GetComponent<Dm>().ThisTime)
             {
-                GetComponent<Dm>().类型 = M1.Tage.暂停;
+                GetComponent<Dm>().类型 = Dm.Tage.暂停;
             }
             else
             {
@@ -29,7 +27,7 @@ public class Dm_pause : MonoBehaviour
             if (GetComponent<Dm>().ThisTime > PauseBeginTime &&
                 GetComponent<Dm>().ThisTime < PauseBeginTime + Pausetime)
             {
-                GetComponent<Dm>().类型 = M1.Tage.暂停;
+                GetComponent<Dm>().类型 = Dm.Tage.暂停;
             }
             else
             {

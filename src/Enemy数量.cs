@@ -71,9 +71,9 @@ public class Enemy数量 : MonoBehaviour
             {
                 if (BoosEnemy.GetComponent<Boos>().now当前符.gameObject.GetComponent<Enemy>() != null)
                 {
-                    float aa = OldWidth2 * BoosEnemy.GetComponent<Boos>().now当前符.gameObject.GetComponent<Enemy>().Hp / BoosEnemy.GetComponent<Boos>().now当前符.gameObject.GetComponent<Enemy>().OldHp;
-                    Fuka血条.localPosition = new Vector3(left + aa * 0.5f, Fuka血条.localPosition.y, Fuka血条.localPosition.z);
-                    Fuka血条.sizeDelta = new Vector2(aa, 15);
+                    float wid2 = OldWidth2 * BoosEnemy.GetComponent<Boos>().now当前符.gameObject.GetComponent<Enemy>().Hp / BoosEnemy.GetComponent<Boos>().now当前符.gameObject.GetComponent<Enemy>().OldHp;
+                    Fuka血条.localPosition = new Vector3(left + wid2 * 0.5f, Fuka血条.localPosition.y, Fuka血条.localPosition.z);
+                    Fuka血条.sizeDelta = new Vector2(wid2, 15);
                     Fuka时间.text = string.Format("{0}:{1}", BoosEnemy.GetComponent<Boos>().now当前符.gameObject.GetComponent<Fuka>().Names, System.Math.Round(BoosEnemy.GetComponent<Boos>().now当前符.gameObject.GetComponent<Fuka>().AllTimes - BoosEnemy.GetComponent<Boos>().now当前符.gameObject.GetComponent<Fuka>().thistime));
                 }
                 else

@@ -26,7 +26,7 @@ public class FukaEffectIN : MonoBehaviour
     float begintime;
     public float thistime;
 
-    Vector2 poos;
+    Vector2 Rotation;
     public void FixedUpdate()
     { 
         if (begin)
@@ -72,13 +72,13 @@ public class FukaEffectIN : MonoBehaviour
                     a.GetComponent<this_effect>().Init();
                     a.GetComponent<this_effect>().MoveFlag = ZidanRadius;
                     a.GetComponent<this_effect>().MoveSpeed = ZidanSpeed;
-                        poos = To.TranslateRotation2(ZidanRadius);
+                        Rotation = To.TranslateRotation2(ZidanRadius);
 
                     // Spawns Radiu times BexX_Y from the boss opposite the heading and at z 4 less
                     // than the boss.
                     a.transform.position =
                         Boos.transform.position - new Vector3(
-                            (poos * (Radiu * Global.BexX_Y)).x, (poos * (Radiu * Global.BexX_Y)).y, 4);
+                            (Rotation * (Radiu * Global.BexX_Y)).x, (Rotation * (Radiu * Global.BexX_Y)).y, 4);
                 }
             }
         }

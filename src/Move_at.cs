@@ -33,7 +33,7 @@ public class Move_at : MonoBehaviour
     public Vector2 Min_Max_Speed = new Vector2(0, 4);
     public float speed_plus_s = 4;
     public float 减速距离;
-    float j = 0;
+    float duceLong = 0;
     public void Start()
     {
         if (!Dofirst) Goto(Star);
@@ -42,10 +42,10 @@ public class Move_at : MonoBehaviour
     {
         // Records the remaining distance at the moment top speed is first reached; the braking
         // phase then starts that far from the target.
-        if (j == 0 && GetComponent<Enemy>().Speed == Min_Max_Speed.y)
+        if (duceLong == 0 && GetComponent<Enemy>().Speed == Min_Max_Speed.y)
         {
-            j = Long - Show_Long;
-            减速距离 = j;
+            duceLong = Long - Show_Long;
+            减速距离 = duceLong;
         }
         Now = transform.position;
         if (Tor != Vector2.zero)
@@ -59,7 +59,7 @@ public class Move_at : MonoBehaviour
         }
         else
         {
-            if (To.Radius(Now, Tor) <= j)
+            if (To.Radius(Now, Tor) <= duceLong)
             {
                 GetComponent<Enemy>().Speed -= speed_plus_s * Global.Stemptime;
             }

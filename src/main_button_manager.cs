@@ -63,7 +63,7 @@ public class main_button_manager : MonoBehaviour {
     private string NextScence;
     private bool isload;
 
-    private float o;
+    private float fontDuce;
 
     public bool left, right;
     private float beginTime;
@@ -112,12 +112,12 @@ public class main_button_manager : MonoBehaviour {
             thistimes++;
         }
 
-        // Shrinks the font from 65 toward about 35 in steps of 0.5 * Global.Fix, stopping once o
-        // passes 29.
-        if(o <= 29f) {
-            o += 0.5f * Global.Fix;
+        // Shrinks the font from 65 toward about 35 in steps of 0.5 * Global.Fix, stopping once
+        // fontDuce passes 29.
+        if(fontDuce <= 29f) {
+            fontDuce += 0.5f * Global.Fix;
             for (int i = 0; i < text.Length; i++) {
-                text[i].fontSize =(int)(65 - o);
+                text[i].fontSize =(int)(65 - fontDuce);
             }
         }
         if (right) {

@@ -159,13 +159,13 @@ public class setting_manager : MonoBehaviour {
         Global.Setting.YaoGan轴设定 = 设定;
     }
 
-    int sis = 0;
+    int helpIndex = 0;
     /// <summary>
     /// Each call hides the next help page in order; extra calls do nothing.
     /// </summary>
     public void HideIt() {
-        if (sis < Setting帮助文档.Length) {
-            Setting帮助文档[sis++].SetActive(false);
+        if (helpIndex < Setting帮助文档.Length) {
+            Setting帮助文档[helpIndex++].SetActive(false);
         }
     }
 

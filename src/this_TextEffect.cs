@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using M = auto_size;
 
 
 /// <summary>
@@ -141,9 +140,9 @@ public class this_TextEffect : MonoBehaviour
             text.gameObject.transform.position +=
                 new Vector3(
                 Is.In(posMax.x + oldPos.x, text.gameObject.transform.position.x, posMin.x + oldPos.x) ?
-                posDuce_F.x * M.ConstBexX : 0,
+                posDuce_F.x * auto_size.ConstBexX : 0,
                 Is.In(posMax.y + oldPos.y, text.gameObject.transform.position.y, posMin.y + oldPos.y) ?
-                posDuce_F.y * M.ConstBexY : 0);
+                posDuce_F.y * auto_size.ConstBexY : 0);
         }
         else
         {

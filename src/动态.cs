@@ -1,5 +1,4 @@
 using UnityEngine;
-using M = Effect;
 
 /// <summary>
 /// Enemy sprite effects: frame animation, sprite by facing, afterimage trail and spin.
@@ -23,9 +22,9 @@ public class 动态 : MonoBehaviour
     [Header("旋转渲染")]
     public bool Useradius;
     public float radiusPlusSpeed;
-    private float fff;
-    private float sss;
-    private int iii;
+    private float 幻影计时;
+    private float 切换计时;
+    private int 帧序号;
     public void Awake()
     {
         if (this.GetComponent<Enemy>() != null)
@@ -53,37 +52,37 @@ public class 动态 : MonoBehaviour
         }
         if (Use动图)
         {
-            if (sss <= 0)
+            if (切换计时 <= 0)
             {
-                sss = 切换速度;
+                切换计时 = 切换速度;
                 // Wraps the index before use so the frame list loops.
-                if (iii >= spriterlist.Length)
+                if (帧序号 >= spriterlist.Length)
                 {
-                    iii = 0;
+                    帧序号 = 0;
                 }
-                EnemySpriterSource.sprite = spriterlist[iii];
-                iii++;
+                EnemySpriterSource.sprite = spriterlist[帧序号];
+                帧序号++;
             }
             else
             {
-                sss -= Global.Updatetime;
+                切换计时 -= Global.Updatetime;
             }
         }
         if (UseFlagimage)
         {
-            float flag = GetComponentInParent<Enemy>().Radius;
+            float radius = GetComponentInParent<Enemy>().Radius;
             if (EnemySpriterSource != null)
             {
                 // Heading in (-45, 75] shows right, (105, 180] or at most -135 shows left,
                 // anything else shows normal; the heading comes from the parent Enemy.
-                if (flag <= 75 && flag > -45)
+                if (radius <= 75 && radius > -45)
                 {
                     EnemySpriterSource.sprite = right;
                 }
                 else
                 {
-                    if (flag <= -135 ||
-                            (flag > 105 && flag <= 180)
+                    if (radius <= -135 ||
+                            (radius > 105 && radius <= 180)
                             )
                     {
                         EnemySpriterSource.sprite = left;
@@ -97,9 +96,9 @@ public class 动态 : MonoBehaviour
         }
         if (Use幻影)
         {
-            if (fff <= 0)
+            if (幻影计时 <= 0)
             {
-                fff = 幻影生成速度;
+                幻影计时 = 幻影生成速度;
                 // Each afterimage copies the current sprite, position and rotation; its scale
                 // combines this object's and the parent's local scale, so a parent is required.
                 GameObject g = Things.Get(幻影Object);
@@ -113,7 +112,7 @@ public class 动态 : MonoBehaviour
             }
             else
             {
-                fff -= Global.Updatetime;
+                幻影计时 -= Global.Updatetime;
             }
         }
     }

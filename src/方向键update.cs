@@ -33,7 +33,7 @@ public class 方向键update : MonoBehaviour
         // Re-applies the pad tint about every half second rather than on every tick.
         if(Time.time % 0.5f <= Global.Stemptime)
         {
-            test();
+            UpdateColor();
         }
         adds = 0;
         bool isup, isdown, isleft, isright;
@@ -123,7 +123,7 @@ public class 方向键update : MonoBehaviour
             Y = 0;
         }
     }
-    void test()
+    void UpdateColor()
     {
         for (int i = 0; i < spritesA.Length; i++)
         {
