@@ -20,8 +20,8 @@ public class CutDm : MonoBehaviour
         if (UnityEngine.Random.Range(0, 100) < 碾碎几率)
         {
             Effect.Hit_in(collision.collider.gameObject.transform.position);
-            // A power pickup drops only when the player is not at full power (100).
-            if (Self.This.GetComponent<Self>().self.Power != 100)
+            // A power pickup drops only when the player is not at full power.
+            if (Self.This.GetComponent<Self>().self.Power != SelfInfor.PowerAll)
                 Effect.Pick_Power_easy(collision.collider.gameObject.transform.position, 0);
             collision.collider.GetComponent<Dm>().Destery();
             Things.Save(this.gameObject);

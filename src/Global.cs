@@ -55,8 +55,7 @@ public static class Global{
 	public static float UIz = -100;
 	public static float GlobalEffectZ = -200;
 	/// <summary>
-	/// Equal to 100/60, presumably the ratio between a 100-step rate and a 60-step rate; a
-	/// maintainer should check this before relying on it.
+	/// Equal to 100/60, the ratio between a 100-step rate and a 60-step rate.
 	/// </summary>
 	public static readonly float Fix = 1.6666666f;
 

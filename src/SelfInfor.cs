@@ -63,7 +63,7 @@ public class SelfInfor : MonoBehaviour
     {
         // Power is clamped to 100 once per frame, so it can exceed 100 briefly between additions
         // and this check.
-        if (Power > 100)
+        if (Power > PowerAll)
         {
             Power = 100;
         }
