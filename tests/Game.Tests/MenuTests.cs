@@ -5,11 +5,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>J1 to J7 and the menu widgets (J20), from the host's scenes and typed input.</summary>
+    /// <summary>The menus, the settings and the menu widgets, from the host's scenes and typed input.</summary>
     public class MenuTests : Play
     {
         [Fact]
-        public void J1_MainMenu_SlidesButtons_ShrinksTitle_BlinksFirstRun_HelpShowsDebug_ClearWipesSaves()
+        public void MainMenu_SlidesButtons_ShrinksTitle_BlinksFirstRun_HelpShowsDebug_ClearWipesSaves()
         {
             var start = Obj("开始");
             float x = start.transform.position.x;
@@ -38,7 +38,7 @@ namespace Game.Tests
         static string Program_Show() => Host.Program.Show();
 
         [Fact]
-        public void J2_Start_FirstRunPlaysHelpModeThenStageSelect_SettingAndQuit()
+        public void Start_FirstRunPlaysHelpModeThenStageSelect_SettingAndQuit()
         {
             Do("click 开始");
             Wait(1);
@@ -64,7 +64,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J3_StageSelect_LockedPickDoesNothing_OpenPickLeadsToGameWithCharacterAndShot()
+        public void StageSelect_LockedPickDoesNothing_OpenPickLeadsToGameWithCharacterAndShot()
         {
             PlayerPrefs.SetString("isFirstPlay", "text");
             Do("click 开始");
@@ -95,7 +95,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J3_ClearingHard_OpensExtraAndLiftsItsCover()
+        public void ClearingHard_OpensExtraAndLiftsItsCover()
         {
             PlayerPrefs.SetString("isFirstPlay", "text");
             PlayerPrefs.SetInt("lock_Hard", 0);
@@ -111,7 +111,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J4_Continue_WithoutSaveDoesNothing_WithSaveResumesWaveLivesAndScore()
+        public void Continue_WithoutSaveDoesNothing_WithSaveResumesWaveLivesAndScore()
         {
             PlayerPrefs.SetString("isFirstPlay", "text");
             Do("click 开始");
@@ -140,7 +140,7 @@ namespace Game.Tests
         static Vector2 At(string name) => Obj(name).transform.position;
 
         [Fact]
-        public void J5_Settings_DragHandlesClampedAndShown_ModesHighlighted_OptionsStored()
+        public void Settings_DragHandlesClampedAndShown_ModesHighlighted_OptionsStored()
         {
             Do("click 设置");
             Wait(1);
@@ -170,7 +170,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J6_ControlLayout_GestureMove_Resize_Fade_Save_UsedByGame_Reset()
+        public void ControlLayout_GestureMove_Resize_Fade_Save_UsedByGame_Reset()
         {
             Do("click 设置");
             Wait(1);
@@ -223,7 +223,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J7_PlayArea_SwapFullScreenSizeHandleAndFit_SavedBoundsUsedByGame()
+        public void PlayArea_SwapFullScreenSizeHandleAndFit_SavedBoundsUsedByGame()
         {
             Do("click 设置");
             Wait(1);

@@ -4,11 +4,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>J8, J9 and J13 to J19: the player and the screen around it, in the Game scene; J20: the screen widgets.</summary>
+    /// <summary>The player and the screen around it, in the Game scene, and the screen widgets.</summary>
     public class PlayerTests : Field
     {
         [Fact]
-        public void J8_TouchDrag_MovesTheShip_SlowerInSlowMode_AndStopsAtTheEdge()
+        public void TouchDrag_MovesTheShip_SlowerInSlowMode_AndStopsAtTheEdge()
         {
             var self = Sandbox();
             float x = self.transform.position.x;
@@ -37,7 +37,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J8_FixedJoystick_RoamingJoystick_AndArrowPad_MoveTheShip()
+        public void FixedJoystick_RoamingJoystick_AndArrowPad_MoveTheShip()
         {
             SaveLayout("模式固定");
             var self = Sandbox();
@@ -68,7 +68,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J9_FireButton_TogglesShots_ByLevel_ThatHitAndCount()
+        public void FireButton_TogglesShots_ByLevel_ThatHitAndCount()
         {
             var self = Sandbox();
             self.Power = 100;
@@ -93,7 +93,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J9_ChargeShots_FollowThePlayerUntilReady_HomingShotsTurnToTheEnemy()
+        public void ChargeShots_FollowThePlayerUntilReady_HomingShotsTurnToTheEnemy()
         {
             var self = Sandbox(Global.Game.Careter.比那名居天子, 1);
             var enemy = Spawn("妖精Easy", (Vector2)self.transform.position + new Vector2(250, 350));
@@ -111,7 +111,7 @@ namespace Game.Tests
         static GameObject GameObjectNamed(string name) => System.Linq.Enumerable.First(EnginePlayer.AllObjects(), o => o.name == name && o.activeInHierarchy);
 
         [Fact]
-        public void J13_BombInTheRescueWindow_SavesTheLife_AndAShieldTakesOneHit()
+        public void BombInTheRescueWindow_SavesTheLife_AndAShieldTakesOneHit()
         {
             var self = Sandbox();
             var me = self.SelfTest;
@@ -132,7 +132,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J13_NoLivesLeft_OpensTheDefeatWindow_ContinueCostsAChance_AndNoneLeftHidesIt()
+        public void NoLivesLeft_OpensTheDefeatWindow_ContinueCostsAChance_AndNoneLeftHidesIt()
         {
             var self = Sandbox();
             var manager = gameing_button_menager.Object;
@@ -160,7 +160,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J13_OneLifeMode_KeepsLivesAtZero()
+        public void OneLifeMode_KeepsLivesAtZero()
         {
             Global.Stage.OneLife(true);
             var self = Sandbox();
@@ -171,7 +171,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_Bomb_SpendsABomb_GivesInvincibility_FiresItsBullets_ClearsBulletsAndPullsItems()
+        public void Bomb_SpendsABomb_GivesInvincibility_FiresItsBullets_ClearsBulletsAndPullsItems()
         {
             var self = Sandbox();
             var me = self.SelfTest;
@@ -191,7 +191,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_EachCharacterAndSpeed_BombFiresItsOwnVolley()
+        public void EachCharacterAndSpeed_BombFiresItsOwnVolley()
         {
             foreach (var (careter, slow, volley) in new[] { (Global.Game.Careter.博丽灵梦, false, "灵梦技能弹高速"), (Global.Game.Careter.博丽灵梦, true, "灵梦技能弹低速"),
                                                            (Global.Game.Careter.比那名居天子, false, "天子技能弹高速"), (Global.Game.Careter.比那名居天子, true, "天子技能弹低速") })
@@ -207,7 +207,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_AutoBomb_FiresOnAHit()
+        public void AutoBomb_FiresOnAHit()
         {
             Global.Stage.AutoBoob(true);
             var self = Sandbox();
@@ -218,7 +218,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_Graze_Items_AndTheHud()
+        public void Graze_Items_AndTheHud()
         {
             var self = Sandbox();
             var me = self.SelfTest.transform.position;
@@ -245,7 +245,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_Pause_Resume_Restart_AndQuitWithSave()
+        public void Pause_Resume_Restart_AndQuitWithSave()
         {
             Start(Global.Stage.GameStage.Diffcult);
             Do("tap 暂停");
@@ -268,7 +268,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_Restart_CountsTheStageTimeFromZero()
+        public void Restart_CountsTheStageTimeFromZero()
         {
             Start(Global.Stage.GameStage.Diffcult);
             Do("tap 暂停", "tap 重开");
@@ -280,7 +280,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_DefeatResults_ShowTheRun_AndLeaveWithoutSaving()
+        public void DefeatResults_ShowTheRun_AndLeaveWithoutSaving()
         {
             var self = Sandbox();
             self.Hp = 0;
@@ -297,7 +297,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J17_Dialogue_PausesWithPortraitAndCountdown_ResumesOnContinue_BubblesFollowAndGo()
+        public void Dialogue_PausesWithPortraitAndCountdown_ResumesOnContinue_BubblesFollowAndGo()
         {
             Start(Global.Stage.GameStage.Diffcult);
             for (int i = 0; i < 60 && !Obj("对话框").activeSelf; i++) Wait(0.1f);
@@ -325,7 +325,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J18_RunStateSavedEvery4Seconds_AndOnQuit_ContinueBringsItBack()
+        public void RunStateSavedEvery4Seconds_AndOnQuit_ContinueBringsItBack()
         {
             Start(Global.Stage.GameStage.Diffcult);
             var self = Get<SelfInfor>("自机");
@@ -351,7 +351,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J19_CurtainSwapsTheVideo_MusicFadesInAndPausesWithTheGame_MapsFadeAndScroll()
+        public void CurtainSwapsTheVideo_MusicFadesInAndPausesWithTheGame_MapsFadeAndScroll()
         {
             Start(Global.Stage.GameStage.Diffcult);
             Wait(2);
@@ -387,7 +387,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J20_SceneChangeFadesAndSpinsTheLoadingIcon_PagesSlide_FireButtonRemembers_TextEffectRisesAndGoes()
+        public void SceneChangeFadesAndSpinsTheLoadingIcon_PagesSlide_FireButtonRemembers_TextEffectRisesAndGoes()
         {
             Do("click 设置");
             Wait(0.3f);

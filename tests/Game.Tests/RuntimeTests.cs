@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The engine's part as the scripts rely on it (issue 3), through the game's own scripts.</summary>
+    /// <summary>The engine's part as the scripts rely on it, through the game's own scripts.</summary>
     public class RuntimeTests : Fresh
     {
         GameObject things;
@@ -90,7 +90,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>Hits and collisions in the Game scene (issue 3): shots against enemies, bullets against the player.</summary>
+    /// <summary>Hits and collisions in the Game scene: shots against enemies, bullets against the player.</summary>
     public class HitTests : Field
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>J10 to J12: stages, enemies, patterns and bosses, in the Game scene.</summary>
+    /// <summary>Stages, enemies, patterns and bosses, in the Game scene.</summary>
     public class StageTests : Field
     {
         static bool Until(System.Func<bool> done, float seconds)
@@ -15,7 +15,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J10_StageScript_RunsEventsInOrder_WaitsOnWhatTheyName_NextWave_ThenStageClear()
+        public void StageScript_RunsEventsInOrder_WaitsOnWhatTheyName_NextWave_ThenStageClear()
         {
             Start(Global.Stage.GameStage.Diffcult, Global.Stage.Diffcult.Normal);
             var self = Get<SelfInfor>("自机");
@@ -44,7 +44,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J10_EveryModeRunsItsOwnStage_AndHelpModeWaitsOnItsGuide()
+        public void EveryModeRunsItsOwnStage_AndHelpModeWaitsOnItsGuide()
         {
             foreach (var (stage, name) in new[] { (Global.Stage.GameStage.Extra, "Extra"), (Global.Stage.GameStage.Story_dfydt, "Story_dfydt") })
             {
@@ -65,7 +65,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J10_HelpModeLeftBeforeItsGuide_DoesNotFreezeTheNextStage()
+        public void HelpModeLeftBeforeItsGuide_DoesNotFreezeTheNextStage()
         {
             Sandbox();
             Start(Global.Stage.GameStage.Diffcult);
@@ -73,7 +73,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J11_Enemies_FirePatternsAndLasers_SelfDestructAtTheirTime_PanelShowsTheNearest()
+        public void Enemies_FirePatternsAndLasers_SelfDestructAtTheirTime_PanelShowsTheNearest()
         {
             var self = Sandbox();
             self.SelfTest.Help(999);
@@ -99,7 +99,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J11_MovementKinds_AndBulletsThatTurnBackExpireAndPause()
+        public void MovementKinds_AndBulletsThatTurnBackExpireAndPause()
         {
             var self = Sandbox();
             self.SelfTest.Help(999);
@@ -133,7 +133,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J11_AimedBulletsAimFromWhereTheyStart_AClearDropsOneItemABullet_LaserTurnsFromItsHeading()
+        public void AimedBulletsAimFromWhereTheyStart_AClearDropsOneItemABullet_LaserTurnsFromItsHeading()
         {
             Sandbox().SelfTest.Help(999);
             Obj("变速弹").GetComponent<Dm>().SelfDm = true;
@@ -165,7 +165,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J12_BossWithOnePhase_ShowsItsHpOnTheLastPhaseBar()
+        public void BossWithOnePhase_ShowsItsHpOnTheLastPhaseBar()
         {
             var boss = BossOf(Global.Stage.Diffcult.Easy, "Easy");
             boss.阶段HP = new float[0];
@@ -204,7 +204,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J12_Boss_InvincibleOnEntry_PhasesByHp_NonSpellDrains_CardTakesTheDamage_BreakDropsAndClears_DeathEndsTheStage()
+        public void Boss_InvincibleOnEntry_PhasesByHp_NonSpellDrains_CardTakesTheDamage_BreakDropsAndClears_DeathEndsTheStage()
         {
             var boss = BossOf(Global.Stage.Diffcult.Easy, "Easy");
             var body = boss.GetComponent<Enemy>();
@@ -243,7 +243,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J12_CardThatRunsOut_GivesNothing_BlockingCardStopsBombDamageAndSaysSo()
+        public void CardThatRunsOut_GivesNothing_BlockingCardStopsBombDamageAndSaysSo()
         {
             var boss = BossOf(Global.Stage.Diffcult.Normal, "Normal");
             Assert.True(Until(() => !boss.无敌, 5));
