@@ -119,7 +119,7 @@ public class Dm : MonoBehaviour
                 // Sprite is drawn with +90 facing, hence the -90.
                 transform.localRotation = new Quaternion { eulerAngles = new Vector3(0, 0, _Flag_ + BaseFlag - 90) };
                 Rotation = To.TranslateRotation2_fast(_Flag_);
-                transform.position += (Vector3)Rotation * _Speed_ * Global.BexX_Y * Global.Fix;
+                transform.position += Rotation * _Speed_ * Global.BexX_Y * Global.Fix;
                 break;
             case Tage.变速:
                 // The speed change is floored at SpeedMin so a deceleration cannot drive it below
